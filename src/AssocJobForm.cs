@@ -803,7 +803,7 @@ namespace PistolGrip {
 		public void onBarcodeRead(Symbol.Barcode.ReaderData readerData)
 		{
             ScanningContext scanCtx = new ScanningContext(readerData.Text);
-            if (scanCtx.ScanType == ScanType.BARREL)
+            if (scanCtx.ScanType == ScanType.ASSET)
             {
                 if (removeMode)
                 {

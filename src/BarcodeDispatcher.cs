@@ -35,6 +35,27 @@ namespace PistolGrip
 			set 
 			{
 				this.barcode = value;
+				this.barcode.OnRead += new ReadEventHandler(onRead);
+			}
+		}
+
+		public ActiveBarcodeListener Active
+		{
+			set
+			{
+				this.active = value;
+			}
+		}
+
+		private void onRead(object sender, ReaderData readerData)
+		{
+			if (passive != null)
+			{
+				passive.onBarcodeRead(readerData);
+			}
+			else
+			{
+				active.onBarcodeRead(readerData);
 			}
 		}
 

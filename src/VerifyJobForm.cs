@@ -324,7 +324,7 @@ namespace PistolGrip
 
         public void onBarcodeRead(Symbol.Barcode.ReaderData readerData)
         {
-            if (readerData.Result == Results.SUCCESS)
+            if (readerData.Result == Symbol.Results.SUCCESS)
             {
                 ScanningContext ssc = new ScanningContext(readerData.Text);
                 // A fixed-location scan is dropped silently when the job forces a location or its
@@ -459,7 +459,7 @@ namespace PistolGrip
             // status "PND". Both close the form afterwards.
             if (pauseJob)
             {
-                CacheManager.getInstance().updateJobStatus(job.getJobUID(), "RES");
+                CacheManager.getInstance().updateJobStatus(JobDTOAdapter.getJobUID(job), "RES");
                 mi.submitJobInfo(jobInfo, job, false, true);
                 // Cached job data is cleared here only when sync is off. With sync on, it is left
                 // in the cache.
@@ -468,7 +468,7 @@ namespace PistolGrip
                 }
             }
             else {
-                CacheManager.getInstance().updateJobStatus(job.getJobUID(), "PND");
+                CacheManager.getInstance().updateJobStatus(JobDTOAdapter.getJobUID(job), "PND");
                 
                 // Submit the job to the mobile interface to send
                 mi.submitJobInfo(jobInfo, job);
