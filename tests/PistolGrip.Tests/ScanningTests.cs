@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using PistolGrip;
+using Symbol.Barcode;
 using Xunit;
 
 namespace PistolGrip.Tests
@@ -21,6 +23,62 @@ namespace PistolGrip.Tests
 			ScanningContext asset = new ScanningContext("A0001");
 			Assert.Equal(ScanType.ASSET, asset.ScanType);
 			Assert.Equal("A0001", asset.CodeValue);
+		}
+
+		[Fact]
+		public void FixedLocationMatchesTheAreaByCodeOrName()
+		{
+			StandIn.Start();
+			FixedLocationBean full = FixedLocationUtil.getFixedLocationFromBarcodeString("N,B2,4");
+			Assert.Equal("North", full.StorageAreaName);
+			Assert.Equal("B2", full.Bay);
+			Assert.Equal(4, full.Position);
+			Assert.Equal("North,B2,4", full.ToBreakDownString());
+			FixedLocationBean noPosition = FixedLocationUtil.getFixedLocationFromBarcodeString("South,C1");
+			Assert.Equal("C1", noPosition.Bay);
+			Assert.Null(noPosition.Position);
+			Assert.Null(FixedLocationUtil.getFixedLocationFromBarcodeString("Nowhere,B2,4"));
+		}
+
+		private class Listener : BarcodeListener
+		{
+			public string read;
+
+			public void onBarcodeRead(ReaderData readerData)
+			{
+				read = readerData.Text;
+			}
+		}
+
+		[Fact]
+		public void ReadsGoToThePassiveListenerUntilActiveIsSet()
+		{
+			MobileInterface mi = StandIn.Start();
+			Listener passive = new Listener();
+			Scanning.Passive = passive;
+			Scanning.StartRead();
+			Barcode.Barcode scanner = BarcodeDispatcher.GetInstance(mi).Barcode;
+			scanner.Read("A0001");
+			Assert.Equal("A0001", passive.read);
+
+			TextWriter console = Console.Out;
+			StringWriter output = new StringWriter();
+			Console.SetOut(output);
+			Program.debug = true;
+			try
+			{
+				Scanning.Active = new ActiveBarcodeListener(mi);
+				// An unknown group's load-up barcode: the active listener logs it and opens nothing.
+				Assert.Empty(StandIn.answering(() => scanner.Read("VBG999")));
+			}
+			finally
+			{
+				Program.debug = false;
+				Console.SetOut(console);
+				Scanning.StopRead();
+			}
+			Assert.Equal("A0001", passive.read);
+			Assert.Contains("VBG999", output.ToString());
 		}
 	}
 }

@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using PistolGrip;
+using Xunit;
+
+namespace PistolGrip.Tests
+{
+	/// <summary>
+	/// The login screen's jobs: the start, the online and offline logins, the settings, and the
+	/// network error and server log paths of MobileInterface.
+	/// </summary>
+	public class LoginTests
+	{
+		private MobileInterface mi = StandIn.Start();
+
+		private static T field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		private static void call(object o, string name)
+		{
+			o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
+		}
+
+		[Fact]
+		public void StartShowsTheLoginScreenAndTheStandInAnswers()
+		{
+			using (LoginForm form = new LoginForm())
+			{
+				form.Show();
+				Assert.True(form.Visible);
+				Assert.Equal(VINx2Settings.getInstance().Server, field<TextBox>(form, "tbServer").Text);
+			}
+			Assert.Empty(StandIn.answering(() => mi.ping("hello")));
+		}
+
+		[Fact]
+		public void OnlineLoginChecksTheFieldsThenRefusesAServerWithoutTheAuthKey()
+		{
+			using (LoginForm form = new LoginForm())
+			{
+				Program.login = form;
+				form.QuietMode = true;
+				field<TextBox>(form, "tbServer").Text = StandIn.Url;
+				field<TextBox>(form, "tbUsername").Text = "";
+				field<TextBox>(form, "tbPassword").Text = "cellar";
+				Assert.False(form.login());
+
+				field<TextBox>(form, "tbUsername").Text = "cellar";
+				bool ok = true;
+				List<string> asked = StandIn.answering(() => ok = form.login());
+				Assert.False(ok);
+				Assert.Single(asked);
+				// The refused login stores no policy, so an offline start is still refused.
+				Assert.Equal(1, CacheManager.getInstance().offlineLogin("cellar", "cellar"));
+			}
+			StandIn.Start();
+		}
+
+		[Fact]
+		public void SavedSettingsAreReadBackAtTheNextStart()
+		{
+			string saved = VINx2Settings.SettingsFile;
+			FieldInfo instance = typeof(VINx2Settings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
+			object current = instance.GetValue(null);
+			VINx2Settings.SettingsFile = Path.GetTempFileName();
+			File.Delete(VINx2Settings.SettingsFile);
+			try
+			{
+				instance.SetValue(null, null);
+				Assert.Equal(100, VINx2Settings.getInstance().TimeoutSeconds);
+				using (LoginForm form = new LoginForm())
+				{
+					field<TextBox>(form, "tbServer").Text = "http://127.0.0.1:9/ixlalio/MobileWebService";
+					field<TextBox>(form, "tbUsername").Text = "cellar";
+					field<CheckBox>(form, "cbUseSync").Checked = true;
+					field<NumericTextBox>(form, "ntbStartSyncPage").Text = "3";
+					call(form, "btnSave2_Click");
+				}
+				instance.SetValue(null, null);
+				VINx2Settings read = VINx2Settings.getInstance();
+				Assert.Equal("http://127.0.0.1:9/ixlalio/MobileWebService", read.Server);
+				Assert.True(read.UseSync);
+				Assert.Equal(3, read.StartSyncPage);
+				// Without "Remember me" the username is not kept.
+				Assert.Null(read.Username);
+			}
+			finally
+			{
+				File.Delete(VINx2Settings.SettingsFile);
+				VINx2Settings.SettingsFile = saved;
+				instance.SetValue(null, current);
+			}
+		}
+
+		[Fact]
+		public void NetworkErrorAsksToRetryAndCancelEndsTheRun()
+		{
+			mi.setServerURL("http://127.0.0.1:9/ixlalio/MobileWebService");
+			try
+			{
+				List<string> asked = StandIn.answering(() => Assert.Null(mi.locateBarrel(1)));
+				Assert.Equal(new[] { "Network error" }, asked);
+				Assert.True(Program.forceExit);
+			}
+			finally
+			{
+				Program.forceExit = false;
+				StandIn.Start();
+			}
+		}
+
+		[Fact]
+		public void ServerLogLinesReachTheServerOnlyWhenTicked()
+		{
+			TextWriter console = Console.Out;
+			StringWriter output = new StringWriter();
+			Console.SetOut(output);
+			try
+			{
+				mi.log("not ticked");
+				Program.debug = true;
+				mi.log("ticked");
+			}
+			finally
+			{
+				Program.debug = false;
+				Console.SetOut(console);
+			}
+			Assert.Contains("log: ticked", output.ToString());
+			Assert.DoesNotContain("not ticked", output.ToString());
+		}
+	}
+}
