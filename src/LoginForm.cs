@@ -46,6 +46,7 @@ namespace PistolGrip
         private NumericTextBox ntbStartSyncPage;
 
         VINx2Settings settings;
+        private bool exiting;
 
         protected override void Dispose( bool disposing )
         {
@@ -682,7 +683,9 @@ namespace PistolGrip
         private void LoginForm_Closing(object sender, CancelEventArgs e)
         {
             // Closing the login form ends the whole application, including any main form already
-            // shown.
+            // shown. Application.Exit closes this form again, so it runs once.
+            if (exiting) return;
+            exiting = true;
             Application.Exit();
         }
 
