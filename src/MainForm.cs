@@ -88,8 +88,6 @@ namespace PistolGrip
 				form.ShowDialog();
 				form.Dispose();
 			}
-			// Under Mono no Activated follows the dialog's closing, so the scanner is reset here too.
-			activate();
 		}
 
 		private void miSync_Click(object sender, EventArgs e)
@@ -163,6 +161,18 @@ namespace PistolGrip
 		private void MainForm_Activated(object sender, EventArgs e)
 		{
 			activate();
+		}
+
+		/// <summary>
+		/// Under Mono a dialog disables this screen while it is open and no Activated follows its
+		/// closing, so the screen takes the scanner back when it is enabled again.
+		/// </summary>
+		private void MainForm_EnabledChanged(object sender, EventArgs e)
+		{
+			if (Enabled)
+			{
+				activate();
+			}
 		}
 
 		/// <summary>
@@ -284,6 +294,7 @@ namespace PistolGrip
 			this.Text = "Main";
 			this.Load += new System.EventHandler(this.MainForm_Load);
 			this.Activated += new System.EventHandler(this.MainForm_Activated);
+			this.EnabledChanged += new System.EventHandler(this.MainForm_EnabledChanged);
 			this.ResumeLayout(false);
 		}
 	}
