@@ -52,19 +52,28 @@ namespace PistolGrip.Tests
 		}
 
 		/// <summary>
-		/// Runs call while a timer on this thread answers each message box it shows with No, or
-		/// Cancel, or OK; gives the captions of the boxes answered.
+		/// Runs call while a timer on this thread answers each message box it shows with the first
+		/// of answers that it offers (by default No, or Cancel, or OK), and hands each of the
+		/// program's own dialogs to onDialog (by default it is closed); gives the captions of the
+		/// boxes answered and the type names of the dialogs.
 		/// </summary>
-		public static List<string> answering(Action call)
+		public static List<string> answering(Action call, Action<Form> onDialog = null, params string[] answers)
 		{
-			string[] answers = { "No", "Cancel", "OK" };
+			if (answers.Length == 0)
+				answers = new[] { "No", "Cancel", "OK" };
 			List<string> captions = new List<string>();
 			using (Timer timer = new Timer { Interval = 100 })
 			{
 				timer.Tick += delegate
 				{
-					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !captions.Contains(f.GetType().Name + "#" + f.GetHashCode())).ToList())
 					{
+						if (box.GetType().Namespace != "System.Windows.Forms")
+						{
+							captions.Add(box.GetType().Name + "#" + box.GetHashCode());
+							(onDialog ?? (f => f.Close()))(box);
+							continue;
+						}
 						Button answer = box.Controls.OfType<Button>().Where(b => answers.Contains(b.Text)).OrderBy(b => Array.IndexOf(answers, b.Text)).First();
 						captions.Add(box.Text);
 						answer.PerformClick();
@@ -73,7 +82,7 @@ namespace PistolGrip.Tests
 				timer.Start();
 				call();
 			}
-			return captions;
+			return captions.Select(c => c.Split('#')[0]).ToList();
 		}
 	}
 }
