@@ -62,7 +62,6 @@ namespace PistolGrip.Tests
 				Assert.Equal("SHZ-2026", field<LinkLabel>(f, "lbBatch").Text);
 				Assert.Equal("Estate", field<Label>(f, "lbOwner").Text);
 			}
-			// Barrel 2's job 101 is left alone by the other tests.
 			using (BarrelForm f = new BarrelForm(mi, mi.locateBarrel(2)))
 			{
 				f.Show();

@@ -8,6 +8,8 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Diagnostics;
 using PistolGrip;
 using Xunit;
 
@@ -16,21 +18,30 @@ using Xunit;
 namespace PistolGrip.Tests
 {
 	/// <summary>
-	/// The cellar server stand-in (stubs/MobileServer), started once per test run in-process on a
+	/// The cellar server stand-in (stubs/MobileServer), started for each test class in-process on a
 	/// free loopback port with the seed's data, and the program's MobileInterface logged in to it
 	/// as cellar through the proxy's own login (the program's login refuses the stand-in).
 	/// </summary>
 	public static class StandIn
 	{
 		private static server::MobileServer.Server stub;
+		private static Type owner;
 
 		public static string Url { get; private set; }
 
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static MobileInterface Start()
 		{
 			VINx2Settings settings = VINx2Settings.getInstance();
-			if (stub == null)
+			// Each test class gets a stand-in of its own, so no class sees another's changes.
+			Type caller = new StackFrame(1).GetMethod().DeclaringType;
+			while (caller.DeclaringType != null)
+				caller = caller.DeclaringType;
+			if (caller != owner)
 			{
+				if (stub != null)
+					stub.Stop();
+				owner = caller;
 				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 				probe.Start();
 				int port = ((IPEndPoint)probe.LocalEndpoint).Port;
