@@ -1,12 +1,11 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using PistolGrip;
 using PistolGrip.ixlalio;
 using Symbol.Barcode;
 using Xunit;
+using static PistolGrip.Tests.StandIn;
 
 namespace PistolGrip.Tests
 {
@@ -17,40 +16,6 @@ namespace PistolGrip.Tests
 	public class BarrelWineTests
 	{
 		private MobileInterface mi = StandIn.Start();
-
-		static T field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
-		static void call(object o, string name)
-		{
-			o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty });
-		}
-
-		static string[] column(ListView lv, int i)
-		{
-			return lv.Items.Cast<ListViewItem>().Select(it => it.SubItems[i].Text).ToArray();
-		}
-
-		/// <summary>
-		/// What the stand-in writes on the console while call runs.
-		/// </summary>
-		static string serverLog(Action call)
-		{
-			StringWriter log = new StringWriter();
-			TextWriter console = Console.Out;
-			Console.SetOut(log);
-			try
-			{
-				call();
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			return log.ToString();
-		}
 
 		[Fact]
 		public void BarrelScreenShowsTheBarrelAndTodaysJobs()
@@ -67,7 +32,7 @@ namespace PistolGrip.Tests
 				f.Show();
 				Assert.False(field<LinkLabel>(f, "lbBatch").Enabled);
 				Assert.Equal("There are 1 job(s) scheduled", field<Label>(f, "lbJobMessage").Text);
-				call(f, "ibJobs_Click");
+				click(f, "ibJobs_Click");
 				Assert.Equal(new[] { "WS-101" }, column(field<ListView>(f, "lvJobs"), 0));
 				f.Close();
 			}
@@ -79,25 +44,25 @@ namespace PistolGrip.Tests
 			using (BarrelForm f = new BarrelForm(mi, mi.locateBarrel(2)))
 			{
 				f.Show();
-				call(f, "menuItem3_Click");
+				click(f, "menuItem3_Click");
 				BarrelProperties bp = field<BarrelProperties>(f, "bp");
 				field<TextBox>(bp, "tbGrain").Text = "Tight";
 				field<TextBox>(bp, "tbCapacity").Text = "300";
 				// A year that is no number is refused with a message; nothing is sent.
 				field<TextBox>(bp, "tbYear").Text = "soon";
-				Assert.Single(StandIn.answering(() => call(f, "bSave_Click")));
+				Assert.Single(StandIn.answering(() => click(f, "bSave_Click")));
 				Assert.Equal("225.00", field<Label>(f, "lbCapacity").Text);
 				Assert.Equal(225, mi.locateBarrel(2).capacity);
 
 				field<TextBox>(bp, "tbYear").Text = "2025";
-				call(f, "bSave_Click");
+				click(f, "bSave_Click");
 				Assert.Equal("300.00", field<Label>(f, "lbCapacity").Text);
 				Assert.Equal("Tight", mi.locateBarrel(2).grain);
 
 				// A scanned fixed location fills the Move tab; Move sends it with its position.
 				f.onBarcodeRead(new ReaderData("FLS,B3,2", Symbol.Results.SUCCESS));
 				Assert.Equal(3, field<TabControl>(f, "tabControl").SelectedIndex);
-				call(f, "bMove_Click");
+				click(f, "bMove_Click");
 				Assert.Equal("South B3 2", field<Label>(f, "lbLocation").Text);
 				Assert.Equal("South B3 2", mi.locateBarrel(2).location);
 				Assert.Equal(300, mi.locateBarrel(2).capacity);
@@ -132,12 +97,12 @@ namespace PistolGrip.Tests
 			{
 				TextBox note = field<TextBox>(f, "tbNote");
 				note.Text = "Lemon, flint";
-				Assert.Contains("tasting note for wine 2: Lemon, flint", serverLog(() => call(f, "bAdd_Click")));
+				Assert.Contains("tasting note for wine 2: Lemon, flint", serverLog(() => click(f, "bAdd_Click")));
 				Assert.Equal("", note.Text);
 
 				note.Text = "  ";
 				string log = null;
-				Assert.Single(StandIn.answering(() => log = serverLog(() => call(f, "bAdd_Click"))));
+				Assert.Single(StandIn.answering(() => log = serverLog(() => click(f, "bAdd_Click"))));
 				Assert.DoesNotContain("tasting note", log);
 			}
 		}

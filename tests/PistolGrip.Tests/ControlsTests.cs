@@ -1,23 +1,14 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using PistolGrip;
 using PistolGrip.ixlalio;
 using Xunit;
+using static PistolGrip.Tests.StandIn;
 
 namespace PistolGrip.Tests
 {
 	public class ControlsTests
 	{
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
-		static void Call(object o, string name, params object[] args)
-		{
-			o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-		}
 
 		static string[] Row(ListViewItem lvi)
 		{
@@ -32,19 +23,19 @@ namespace PistolGrip.Tests
 			MobileInterface mi = StandIn.Start();
 			using (MoveGroupForm f = new MoveGroupForm(mi, mi.locateGroup(1)))
 			{
-				StackCoords sc = Field<StackCoords>(f, "sc");
-				ComboBox area = Field<ComboBox>(sc, "cbStorageArea");
+				StackCoords sc = field<StackCoords>(f, "sc");
+				ComboBox area = field<ComboBox>(sc, "cbStorageArea");
 				Assert.Equal(2, area.Items.Count);
 				area.SelectedIndex = 1;
-				Field<TextBox>(sc, "tbAisle").Text = "B2";
-				Field<TextBox>(sc, "tbStack").Text = "3";
-				Field<TextBox>(sc, "tbStopStack").Text = "5";
-				Call(f, "bAdd_Click", f, EventArgs.Empty);
+				field<TextBox>(sc, "tbAisle").Text = "B2";
+				field<TextBox>(sc, "tbStack").Text = "3";
+				field<TextBox>(sc, "tbStopStack").Text = "5";
+				click(f, "bAdd_Click");
 
-				Field<TextBox>(sc, "tbAisle").Text = "C1";
-				Call(f, "bAdd_Click", f, EventArgs.Empty);
+				field<TextBox>(sc, "tbAisle").Text = "C1";
+				click(f, "bAdd_Click");
 
-				ListView lv = Field<ListView>(f, "lvLocations");
+				ListView lv = field<ListView>(f, "lvLocations");
 				Assert.Equal(2, lv.Items.Count);
 				Assert.Equal(new[] { "South", "B2", "3", "5" }, Row(lv.Items[0]));
 				StackCoordDTO c = (StackCoordDTO)lv.Items[0].Tag;
@@ -61,13 +52,13 @@ namespace PistolGrip.Tests
 			MobileInterface mi = StandIn.Start();
 			using (MoveGroupForm f = new MoveGroupForm(mi, mi.locateGroup(1)))
 			{
-				StackCoords sc = Field<StackCoords>(f, "sc");
-				TextBox stack = Field<TextBox>(sc, "tbStack");
+				StackCoords sc = field<StackCoords>(f, "sc");
+				TextBox stack = field<TextBox>(sc, "tbStack");
 				stack.Text = "7";
-				Call(sc, "tb_KeyPress", stack, new KeyPressEventArgs('7'));
-				ListView lv = Field<ListView>(f, "lvLocations");
+				invoke(sc, "tb_KeyPress", stack, new KeyPressEventArgs('7'));
+				ListView lv = field<ListView>(f, "lvLocations");
 				Assert.Empty(lv.Items);
-				Call(sc, "tb_KeyPress", stack, new KeyPressEventArgs('\r'));
+				invoke(sc, "tb_KeyPress", stack, new KeyPressEventArgs('\r'));
 				Assert.Single(lv.Items);
 				Assert.Equal(new[] { "North", "", "7", "" }, Row(lv.Items[0]));
 			}
@@ -80,8 +71,8 @@ namespace PistolGrip.Tests
 			JobDTO job = Array.Find(mi.getScheduledJobsForGroup(1), j => j.id == 100);
 			JobDetails jd = new JobDetails();
 			jd.initialise(job);
-			Assert.Equal("WS-100", Field<Label>(jd, "lbName").Text);
-			Assert.Equal("VRFY", Field<Label>(jd, "lbType").Text);
+			Assert.Equal("WS-100", field<Label>(jd, "lbName").Text);
+			Assert.Equal("VRFY", field<Label>(jd, "lbType").Text);
 		}
 	}
 }

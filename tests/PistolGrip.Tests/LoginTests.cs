@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using PistolGrip;
 using Xunit;
+using static PistolGrip.Tests.StandIn;
 
 namespace PistolGrip.Tests
 {
@@ -15,16 +16,6 @@ namespace PistolGrip.Tests
 	public class LoginTests
 	{
 		private MobileInterface mi = StandIn.Start();
-
-		private static T field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
-		private static void call(object o, string name)
-		{
-			o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
-		}
 
 		[Fact]
 		public void StartShowsTheLoginScreenAndTheStandInAnswers()
@@ -79,7 +70,7 @@ namespace PistolGrip.Tests
 					field<TextBox>(form, "tbUsername").Text = "cellar";
 					field<CheckBox>(form, "cbUseSync").Checked = true;
 					field<NumericTextBox>(form, "ntbStartSyncPage").Text = "3";
-					call(form, "btnSave2_Click");
+					click(form, "btnSave2_Click");
 				}
 				instance.SetValue(null, null);
 				VINx2Settings read = VINx2Settings.getInstance();
@@ -117,22 +108,15 @@ namespace PistolGrip.Tests
 		[Fact]
 		public void ServerLogLinesReachTheServerOnlyWhenTicked()
 		{
-			TextWriter console = Console.Out;
-			StringWriter output = new StringWriter();
-			Console.SetOut(output);
-			try
+			string output = serverLog(() =>
 			{
 				mi.log("not ticked");
 				Program.debug = true;
 				mi.log("ticked");
-			}
-			finally
-			{
-				Program.debug = false;
-				Console.SetOut(console);
-			}
-			Assert.Contains("log: ticked", output.ToString());
-			Assert.DoesNotContain("not ticked", output.ToString());
+			});
+			Program.debug = false;
+			Assert.Contains("log: ticked", output);
+			Assert.DoesNotContain("not ticked", output);
 		}
 	}
 }

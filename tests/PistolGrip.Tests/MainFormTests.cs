@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using PistolGrip.ixlalio;
 using Xunit;
+using static PistolGrip.Tests.StandIn;
 
 namespace PistolGrip.Tests
 {
@@ -14,24 +14,10 @@ namespace PistolGrip.Tests
 	/// </summary>
 	public class MainFormTests
 	{
-		static T field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
-		static object call(object o, string name, params object[] args)
-		{
-			return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-		}
 
 		static Form opened(MainForm mf, string source)
 		{
-			return (Form)call(mf, "createForm", field<object>(mf, source));
-		}
-
-		static string[] column(ListView lv, int i)
-		{
-			return lv.Items.Cast<ListViewItem>().Select(item => item.SubItems[i].Text).ToArray();
+			return (Form)invoke(mf, "createForm", field<object>(mf, source));
 		}
 
 		[Fact]
@@ -99,19 +85,19 @@ namespace PistolGrip.Tests
 				bsf.ResultEventHandler = r => chosen = r;
 				ListView lv = field<ListView>(bsf, "lvResults");
 				field<TextBox>(bsf, "tbCode").Text = "B000";
-				call(bsf, "btnSearch_Click", null, EventArgs.Empty);
+				click(bsf, "btnSearch_Click");
 				Assert.Equal(new[] { "B0001", "B0002", "B0003", "B0004", "B0006", "B0007", "B0008" }, column(lv, 0));
 				Assert.Equal("North", lv.Items[2].SubItems[2].Text);
 
 				field<CheckBox>(bsf, "cbInactive").Checked = true;
 				field<CheckBox>(bsf, "cbEmpty").Checked = true;
-				call(bsf, "btnSearch_Click", null, EventArgs.Empty);
+				click(bsf, "btnSearch_Click");
 				Assert.Contains("B0005", column(lv, 0));
 				Assert.DoesNotContain("B0001", column(lv, 0));
 
 				bsf.Show();
 				lv.Items.Cast<ListViewItem>().First(i => i.Text == "B0003").Selected = true;
-				call(bsf, "miSelect_Click", null, EventArgs.Empty);
+				click(bsf, "miSelect_Click");
 				Assert.Equal(3, chosen.id);
 				Assert.True(bsf.IsDisposed);
 			}
@@ -127,13 +113,13 @@ namespace PistolGrip.Tests
 				gsf.ResultEventHandler = r => chosen = r;
 				ListView lv = field<ListView>(gsf, "lvResults");
 				field<TextBox>(gsf, "tbName").Text = "G00";
-				call(gsf, "btnSearch_Click", null, EventArgs.Empty);
+				click(gsf, "btnSearch_Click");
 				Assert.Equal(new[] { "G001", "G002" }, column(lv, 0));
 				Assert.Equal(new[] { "G001", "2", "North" }, lv.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
 
 				gsf.Show();
 				lv.Items[0].Selected = true;
-				call(gsf, "lvResults_ItemActivate", null, EventArgs.Empty);
+				click(gsf, "lvResults_ItemActivate");
 				Assert.Equal(1, chosen.id);
 			}
 		}
@@ -150,7 +136,7 @@ namespace PistolGrip.Tests
 					IntPtr handle = mf.Handle;
 					MenuItem sync = field<MenuItem>(mf, "miSync");
 					Assert.True(sync.Visible);
-					call(mf, "miSync_Click", null, EventArgs.Empty);
+					click(mf, "miSync_Click");
 					ListBox status = field<ListBox>(mf, "lbStatus");
 					DateTime until = DateTime.Now.AddSeconds(30);
 					while (!sync.Enabled && DateTime.Now < until)

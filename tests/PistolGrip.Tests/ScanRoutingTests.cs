@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using PistolGrip.ixlalio;
 using Xunit;
+using static PistolGrip.Tests.StandIn;
 
 namespace PistolGrip.Tests
 {
@@ -24,11 +25,6 @@ namespace PistolGrip.Tests
 			Scanning.StopRead();
 			Program.debug = debug;
 			Program.forceExit = forceExit;
-		}
-
-		private static T field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
 		/// <summary>

@@ -1,8 +1,8 @@
 using System;
-using System.IO;
 using PistolGrip;
 using Symbol.Barcode;
 using Xunit;
+using static PistolGrip.Tests.StandIn;
 
 namespace PistolGrip.Tests
 {
@@ -61,24 +61,14 @@ namespace PistolGrip.Tests
 			scanner.Read("A0001");
 			Assert.Equal("A0001", passive.read);
 
-			TextWriter console = Console.Out;
-			StringWriter output = new StringWriter();
-			Console.SetOut(output);
 			Program.debug = true;
-			try
-			{
-				Scanning.Active = new ActiveBarcodeListener(mi);
-				// An unknown group's load-up barcode: the active listener logs it and opens nothing.
-				Assert.Empty(StandIn.answering(() => scanner.Read("VBG999")));
-			}
-			finally
-			{
-				Program.debug = false;
-				Console.SetOut(console);
-				Scanning.StopRead();
-			}
+			Scanning.Active = new ActiveBarcodeListener(mi);
+			// An unknown group's load-up barcode: the active listener logs it and opens nothing.
+			string output = serverLog(() => Assert.Empty(StandIn.answering(() => scanner.Read("VBG999"))));
+			Program.debug = false;
+			Scanning.StopRead();
 			Assert.Equal("A0001", passive.read);
-			Assert.Contains("VBG999", output.ToString());
+			Assert.Contains("VBG999", output);
 		}
 	}
 }

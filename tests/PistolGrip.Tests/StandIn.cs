@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Diagnostics;
 using PistolGrip;
+using PistolGrip.ixlalio;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -60,6 +61,73 @@ namespace PistolGrip.Tests
 			ms.login("cellar", "cellar");
 			Program.username = "cellar";
 			return mi;
+		}
+
+		/// <summary>
+		/// A private field of a form or control.
+		/// </summary>
+		public static T field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		/// <summary>
+		/// Calls a private method of a form or control with the arguments given.
+		/// </summary>
+		public static object invoke(object o, string name, params object[] args)
+		{
+			return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+		}
+
+		/// <summary>
+		/// Calls a private event handler as a click on the control does.
+		/// </summary>
+		public static void click(object o, string name)
+		{
+			invoke(o, name, o, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// The texts of one column of a list.
+		/// </summary>
+		public static string[] column(ListView lv, int i)
+		{
+			return lv.Items.Cast<ListViewItem>().Select(item => item.SubItems[i].Text).ToArray();
+		}
+
+		/// <summary>
+		/// Hands a listener one successful read of text, as the scanner does.
+		/// </summary>
+		internal static void scan(BarcodeListener listener, string text)
+		{
+			listener.onBarcodeRead(new Symbol.Barcode.ReaderData(text, Symbol.Results.SUCCESS));
+		}
+
+		/// <summary>
+		/// What the stand-in writes on the console while call runs.
+		/// </summary>
+		public static string serverLog(Action call)
+		{
+			StringWriter log = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(log);
+			try
+			{
+				call();
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			return log.ToString();
+		}
+
+		/// <summary>
+		/// One of the operator's jobs for today, or null.
+		/// </summary>
+		public static JobDTO todaysJob(int id)
+		{
+			return Array.Find(MobileInterface.GetInstance().getScheduledJobsForOperator("cellar", DateTime.Today), j => j.id == id);
 		}
 
 		/// <summary>
