@@ -13,8 +13,7 @@ namespace Symbol
 	/// </summary>
 	public enum Results
 	{
-		SUCCESS,
-		FAILURE
+		SUCCESS
 	}
 }
 
@@ -87,11 +86,6 @@ namespace Barcode
 		{
 			uiContext = SynchronizationContext.Current ?? new SynchronizationContext();
 			current = this;
-		}
-
-		public bool Started
-		{
-			get { return started; }
 		}
 
 		public void Start()
