@@ -374,6 +374,7 @@ namespace PistolGrip
             this.lvAssoc.Columns.Add(this.columnHeader2);
             this.lvAssoc.FullRowSelect = true;
             this.lvAssoc.Location = new System.Drawing.Point(0, 24);
+            this.lvAssoc.MultiSelect = false;
             this.lvAssoc.Name = "lvAssoc";
             this.lvAssoc.Size = new System.Drawing.Size(240, 187);
             this.lvAssoc.TabIndex = 4;

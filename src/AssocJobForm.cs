@@ -262,6 +262,7 @@ namespace PistolGrip {
             this.lvAssets.ContextMenu = this.bblListCtxMenu;
             this.lvAssets.FullRowSelect = true;
             this.lvAssets.Location = new System.Drawing.Point(0, 0);
+            this.lvAssets.MultiSelect = false;
             this.lvAssets.Name = "lvAssets";
             this.lvAssets.Size = new System.Drawing.Size(240, 173);
             this.lvAssets.TabIndex = 4;

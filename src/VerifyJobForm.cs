@@ -48,8 +48,7 @@ namespace PistolGrip
         {
             // Clear datagrids
             lvAssoc.Items.Clear();
-            // okScanCount is not reset here. "Reset barrels" turns every row red while keeping the
-            // old count, so the status and save checks may disagree with the colours.
+            okScanCount = 0;
             lvLocations.Items.Clear();
 
             // Check if we have paused info

@@ -11,7 +11,7 @@ namespace PistolGrip.Tests
 {
 	/// <summary>
 	/// The group, add-barrels, verify and add-barrels-to-job screens against the server stand-in.
-	/// Changes group 1 (moved, then put back), job 103 (completed) and adds barrel "NB-1".
+	/// Changes group 1 (moved, then put back), job 103 (completed) and adds three barrels.
 	/// </summary>
 	public class JobScreensTests : IDisposable
 	{
@@ -61,39 +61,39 @@ namespace PistolGrip.Tests
 		}
 
 		[Fact]
-		public void AddedBarrelGetsItsAssetIdAndLocation()
+		public void AddedBarrelsGetTheirAssetIdsAndLocation()
 		{
 			using (AddBarrelForm f = new AddBarrelForm(mi))
 			{
 				f.Show();
 				BarrelProperties bp = field<BarrelProperties>(f, "bp");
 				TextBox number = field<NumericTextBox>(f, "tbNumber"), code = field<TextBox>(bp, "tbCode");
-				number.Text = "2";
+				number.Text = "3";
 				Assert.False(code.Enabled);
 				Assert.Equal("[AUTO-CODE]", code.Text);
-				// One barrel keeps its own code (more would get B00nn codes the search tests count).
-				number.Text = "1";
-				code.Text = "NB-1";
 				field<TextBox>(bp, "tbCapacity").Text = "300";
 				click(f, "menuItem1_Click");
 				Assert.Equal(1, field<TabControl>(f, "tabControl1").SelectedIndex);
-				Assert.Equal(new[] { "NB-1" }, column(field<ListView>(f, "lvAssoc"), 0));
+				ListView lv = field<ListView>(f, "lvAssoc");
+				Assert.Equal(3, lv.Items.Count);
 
-				field<ListView>(f, "lvAssoc").Items[0].Selected = true;
-				field<TextBox>(f, "tbAssetId").Text = "N0002";
+				lv.Items[0].Selected = true;
+				field<TextBox>(f, "tbAssetId").Text = "N0009";
 				click(f, "button1_Click");
-				Assert.Equal(new[] { "N0002" }, column(field<ListView>(f, "lvAssoc"), 1));
-				// A scan replaces it; the last row reached is told.
-				Assert.Single(StandIn.answering(() => scan(f, "N0001")));
-				Assert.Equal(new[] { "N0001" }, column(field<ListView>(f, "lvAssoc"), 1));
+				Assert.Equal("N0009", lv.Items[0].SubItems[1].Text);
+				// Each scan fills the selected row and moves on; the last row reached is told.
+				scan(f, "N0001");
+				scan(f, "N0002");
+				Assert.Single(StandIn.answering(() => scan(f, "N0003")));
+				Assert.Equal(new[] { "N0001", "N0002", "N0003" }, column(lv, 1));
 				Place(f, 1, "D1");
 				click(f, "menuItem1_Click");
 			}
-			BarrelDTO b = mi.locateBarrel("N0001");
-			Assert.Equal("NB-1", b.name);
-			Assert.Equal("South D1", b.location);
-			Assert.Equal(300, b.capacity);
-			Assert.Null(mi.locateBarrel("N0002"));
+			BarrelDTO[] added = new[] { "N0001", "N0002", "N0003" }.Select(id => mi.locateBarrel(id)).ToArray();
+			Assert.Equal(3, added.Select(b => b.name).Distinct().Count());
+			Assert.All(added, b => Assert.Equal("South D1", b.location));
+			Assert.Equal(300, added[0].capacity);
+			Assert.Null(mi.locateBarrel("N0009"));
 		}
 
 		[Fact]
@@ -135,6 +135,36 @@ namespace PistolGrip.Tests
 			}
 			Assert.True(todaysJob(103).completed);
 			Assert.Null(CacheManager.getInstance().findPausedInfo(job));
+		}
+
+		[Fact]
+		public void ResetBarrelsStartsTheCountAgainSoSaveAsksForAPartialSave()
+		{
+			// Job 100 is the group screen's job: the stand-in starts again from the seed after.
+			string log = null;
+			try
+			{
+				log = serverLog(() =>
+				{
+					using (VerifyJobForm f = new VerifyJobForm(todaysJob(100)))
+					{
+						scan(f, "A0003");
+						Assert.Equal(new[] { "Save" }, StandIn.answering(() => scan(f, "A0004")));
+						click(f, "menuItem3_Click");
+						Assert.Empty(StandIn.answering(() => scan(f, "A0003")));
+						Assert.Equal("There is 1 barrel left to scan", field<StatusBar>(f, "statusBar").Text);
+						Assert.Equal(new[] { "WARNING" }, StandIn.answering(() => click(f, "menuItem1_Click")));
+					}
+				});
+			}
+			finally
+			{
+				StandIn.Start(true);
+			}
+			Assert.Contains("job 100 (VRFY) completed", log);
+			Assert.Contains("not scanned all of the barrels", log);
+			Assert.Contains("asset id (barcode): A0003", log);
+			Assert.DoesNotContain("A0004", log);
 		}
 
 		[Fact]

@@ -30,15 +30,18 @@ namespace PistolGrip.Tests
 
 		public static string Url { get; private set; }
 
+		/// <summary>
+		/// Logs in to the calling class's stand-in; fresh starts it again from the seed.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static MobileInterface Start()
+		public static MobileInterface Start(bool fresh = false)
 		{
 			VINx2Settings settings = VINx2Settings.getInstance();
 			// Each test class gets a stand-in of its own, so no class sees another's changes.
 			Type caller = new StackFrame(1).GetMethod().DeclaringType;
 			while (caller.DeclaringType != null)
 				caller = caller.DeclaringType;
-			if (caller != owner)
+			if (caller != owner || fresh)
 			{
 				if (stub != null)
 					stub.Stop();
