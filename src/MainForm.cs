@@ -134,16 +134,10 @@ namespace PistolGrip
 		}
 
 		/// <summary>
-		/// Puts the scanner in active mode for this screen, or ends the program when a call has set
-		/// forceExit: closing the login form ends it, this screen included.
+		/// Puts the scanner in active mode for this screen.
 		/// </summary>
 		private void activate()
 		{
-			if (Program.forceExit)
-			{
-				Program.login.Close();
-				return;
-			}
 			Scanning.Active = new ActiveBarcodeListener(mi);
 			Scanning.StartRead();
 		}
@@ -155,7 +149,37 @@ namespace PistolGrip
 
 		private void MainForm_Load(object sender, EventArgs e)
 		{
+			Application.Idle += new EventHandler(application_Idle);
 			activate();
+		}
+
+		/// <summary>
+		/// A call sets forceExit only after its message box has closed, so the flag is checked
+		/// whenever the UI goes idle: an open dialog is cancelled first, the last opened first
+		/// (under Mono a form under a dialog ignores Close); once none is open, the login form is
+		/// closed, which ends the program.
+		/// </summary>
+		private void application_Idle(object sender, EventArgs e)
+		{
+			if (Program.forceExit)
+			{
+				Form top = Program.login;
+				foreach (Form f in Application.OpenForms)
+				{
+					if (f.Modal)
+					{
+						top = f;
+					}
+				}
+				if (top.Modal)
+				{
+					top.DialogResult = DialogResult.Cancel;
+				}
+				else
+				{
+					top.Close();
+				}
+			}
 		}
 
 		private void MainForm_Activated(object sender, EventArgs e)
@@ -180,6 +204,7 @@ namespace PistolGrip
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			Application.Idle -= new EventHandler(application_Idle);
 			if (disposing && components != null)
 			{
 				components.Dispose();

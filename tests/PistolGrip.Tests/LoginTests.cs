@@ -91,17 +91,33 @@ namespace PistolGrip.Tests
 		[Fact]
 		public void NetworkErrorAsksToRetryAndCancelEndsTheRun()
 		{
-			mi.setServerURL("http://127.0.0.1:9/ixlalio/MobileWebService");
-			try
+			using (LoginForm login = new LoginForm())
+			using (MainForm mf = new MainForm())
 			{
-				List<string> asked = StandIn.answering(() => Assert.Null(mi.locateBarrel(1)));
-				Assert.Equal(new[] { "Network error" }, asked);
-				Assert.True(Program.forceExit);
-			}
-			finally
-			{
-				Program.forceExit = false;
-				StandIn.Start();
+				Program.login = login;
+				login.Show();
+				mf.Show();
+				field<TextBox>(mf, "tbSearch").Text = "B000";
+				mi.setServerURL("http://127.0.0.1:9/ixlalio/MobileWebService");
+				try
+				{
+					List<string> asked = StandIn.answering(() => field<Button>(mf, "btnGo").PerformClick());
+					Assert.Equal(new[] { "Network error" }, asked);
+					// The program's own loop: it ends once the login form is closed, or after 5 s.
+					bool ended = true;
+					using (Timer limit = new Timer { Interval = 5000 })
+					{
+						limit.Tick += delegate { ended = false; login.Close(); };
+						limit.Start();
+						Application.Run(login);
+					}
+					Assert.True(ended);
+				}
+				finally
+				{
+					Program.forceExit = false;
+					StandIn.Start();
+				}
 			}
 		}
 
