@@ -157,7 +157,8 @@ namespace PistolGrip
 		/// A call sets forceExit only after its message box has closed, so the flag is checked
 		/// whenever the UI goes idle: an open dialog is cancelled first, the last opened first
 		/// (under Mono a form under a dialog ignores Close); once none is open, the login form is
-		/// closed, which ends the program.
+		/// closed, which ends the program. It is not closed from a dialog's loop (such as on
+		/// EnabledChanged): that loop would take the program's quit message and the run would hang.
 		/// </summary>
 		private void application_Idle(object sender, EventArgs e)
 		{
