@@ -601,6 +601,7 @@ namespace PistolGrip {
                         lvAssets.Items.Add( lvi );
                     }
                 }
+                updateBBLCount();
             } else {
                 copyDTOInfoToUI( dto.coords, dto.associations );
             }
@@ -630,8 +631,7 @@ namespace PistolGrip {
                     }
                 }
             }
-            // Called only in the branch with no saved data, so a resumed job keeps the "# 0" label
-            // until the next add or remove.
+            // A resumed job counts again once its saved barrels are listed.
             updateBBLCount();
         }
         
@@ -657,6 +657,7 @@ namespace PistolGrip {
             }
             if( lvi != null ) {
                 lvAssets.Items.Remove( lvi );
+                removeWarnings( uid );
             }
             updateBBLCount();
         }
@@ -708,6 +709,7 @@ namespace PistolGrip {
                 }
                 foreach( String warning in warnings ) {
                     ListViewItem warningLvi = new ListViewItem( new String[] { name.name, warning } );
+                    warningLvi.Tag = uid;
                     if( warning.StartsWith( "Inactive Barrel" ) )
                         warningLvi.ForeColor = Color.DarkBlue;
                     lvWarnings.Items.Add(warningLvi);
@@ -783,9 +785,21 @@ namespace PistolGrip {
 
         private void bRemove_Click( object sender, EventArgs e ) {
             if( lvAssets.SelectedIndices.Count == 1 ) {
+                removeWarnings( ( (ScannedAssetLocationDTO) lvAssets.Items[ lvAssets.SelectedIndices[ 0 ] ].Tag ).assetId );
                 lvAssets.Items.RemoveAt( lvAssets.SelectedIndices[ 0 ] );
             }
             updateBBLCount();
+        }
+
+        /// <summary>
+        /// Drops the Warnings tab rows of a removed barrel, so submit no longer asks about them.
+        /// </summary>
+        private void removeWarnings( String assetId ) {
+            for( int i = lvWarnings.Items.Count - 1; i >= 0; i-- ) {
+                if( assetId.Equals( lvWarnings.Items[ i ].Tag ) ) {
+                    lvWarnings.Items.RemoveAt( i );
+                }
+            }
         }
         #endregion
 
@@ -995,11 +1009,12 @@ namespace PistolGrip {
                 // both the DTO and the label as they were.
                 ScannedAssetLocationDTO slassoc = ( ScannedAssetLocationDTO ) lvAssets.Items[ lvAssets.SelectedIndices[ 0 ] ].Tag;
                 String present = lvAssets.Items[ lvAssets.SelectedIndices[ 0 ] ].SubItems[0].Text;
-                // Takes the label text up to the first space, '[' or 'P', e.g. "B123 [P 2]" gives
-                // "B123", so repeated partial entries don't stack suffixes. A name containing one
-                // of those characters is cut at that point.
-                String[] pieces = present.Split( ' ', '[', 'P' );
-                present = pieces[0];
+                // Takes the label text up to its " [P" suffix, e.g. "B123 [P 2]" gives "B123", so
+                // repeated partial entries don't stack suffixes.
+                int suffix = present.IndexOf( " [P" );
+                if( suffix >= 0 ) {
+                    present = present.Substring( 0, suffix );
+                }
                 if( textBox1.Text != null && textBox1.Text.Length > 0 ) {
                     try {
                         slassoc.partialAmount = double.Parse( textBox1.Text );

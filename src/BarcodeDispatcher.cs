@@ -246,17 +246,23 @@ namespace PistolGrip
 			{
 				VerifyJobForm vjf = new VerifyJobForm(job);
 				vjf.ShowDialog();
+				vjf.Dispose();
 			}
 			else if (job.type == "ASOC")
 			{
 				AssocJobForm ajf = new AssocJobForm(job);
 				ajf.ShowDialog();
+				ajf.Dispose();
 			}
 			else 
 			{
 				GenericJobForm gjf = new GenericJobForm(job);
 				gjf.ShowDialog();
+				gjf.Dispose();
 			}
+			// A job form leaves itself as the passive listener; the screen beneath reads with the
+			// active one again.
+			Scanning.Active = new ActiveBarcodeListener(mi);
 		}
 
 		protected Form handleScanMultipleAssets(JobDTO job)
@@ -291,6 +297,7 @@ namespace PistolGrip
 						BarrelSearchForm bsf = new BarrelSearchForm(MobileInterface.GetInstance());
 						bsf.ResultEventHandler = new BarrelResultEventHandler( assignAssetIdToBarrel);
 						bsf.ShowDialog();
+						bsf.Dispose();
 					}
 					else
 					{
@@ -301,6 +308,7 @@ namespace PistolGrip
 				{
 					BarrelForm bf = new BarrelForm(this.mi, dto);
 					bf.ShowDialog();
+					bf.Dispose();
 				}
 			} 
 			else if (checkResult > 0) 
@@ -313,6 +321,7 @@ namespace PistolGrip
 				}
 				WineForm toast = new WineForm(dto);
 				toast.ShowDialog();
+				toast.Dispose();
 			}
 
 			return null;
@@ -341,6 +350,7 @@ namespace PistolGrip
 				ixlalio.BarrelDTO dto = mi.locateBarrel(result.id);
 				BarrelForm bf = new BarrelForm(this.mi, dto);
 				bf.ShowDialog();
+				bf.Dispose();
 			}
 		}
 	}

@@ -590,6 +590,7 @@ namespace PistolGrip
 			ixlalio.WineDTO dto = mi.locateWine(bdto.id);
 			WineForm wf = new WineForm(dto);
 			wf.ShowDialog();
+			wf.Dispose();
 		}
 
 		private void ibJobs_Click(object sender, System.EventArgs e)

@@ -97,6 +97,7 @@ namespace PistolGrip
 			if (form != null)
 			{
 				form.ShowDialog();
+				form.Dispose();
 			}
 		}
 
@@ -296,6 +297,8 @@ namespace PistolGrip
 			{
 				ListViewItem item = lvJobs.Items[lvJobs.SelectedIndices[0]];
 				jobSelectHandler((JobDTO)item.Tag);
+				// The job form started reading for itself; this list reads no scans.
+				Scanning.StopRead();
 			}
 		}
 
@@ -371,7 +374,7 @@ namespace PistolGrip
 			//
 			// columnHeader3
 			//
-			this.columnHeader3.Text = "Note";
+			this.columnHeader3.Text = "Job";
 			this.columnHeader3.Width = 60;
 			//
 			// columnHeader2
@@ -381,7 +384,7 @@ namespace PistolGrip
 			//
 			// columnHeader1
 			//
-			this.columnHeader1.Text = "Job";
+			this.columnHeader1.Text = "Note";
 			this.columnHeader1.Width = 401;
 			//
 			// mainMenu1

@@ -178,6 +178,8 @@ namespace PistolGrip
                             aadb.assetId = scan.assetId;
                             aadb.code = barrelBarcode;
                             lviBlue.Tag = aadb;
+                            lvAssoc.Items.Add(lviBlue);
+                            okScanCount++;
                         }
                     }
                 }
@@ -222,9 +224,9 @@ namespace PistolGrip
                     removeBarrel(pos);
                 }
                 else {
-                    // okScanCount counts green rows. Rescanning a barrel that is already green
-                    // must not count it twice, or the save prompt fires early.
-                    if (lvAssoc.Items[pos].ForeColor != Color.Green)
+                    // okScanCount counts green and blue rows. Rescanning a barrel that is already
+                    // counted must not count it twice, or the save prompt fires early.
+                    if (lvAssoc.Items[pos].ForeColor == Color.Red)
                     {
                         okScanCount++;
                     }
@@ -256,8 +258,8 @@ namespace PistolGrip
         }
 
         private void removeBarrel(int idx) {
-            // This mirrors the add path. The count only drops when the row was green, so unmarking
-            // an unscanned barrel keeps the count from going negative.
+            // This mirrors the add path. The count only drops when the row was green or blue, so
+            // unmarking an unscanned barrel keeps the count from going negative.
             if (lvAssoc.Items[idx].ForeColor != Color.Red) {
                 okScanCount--;
             }
@@ -373,7 +375,7 @@ namespace PistolGrip
             if (okScanCount != lvAssoc.Items.Count)
             {
                 // Yes submits as complete even though some barrels are unscanned. No submits only
-                // the green rows and flags a partial save. Cancel keeps the form open.
+                // the green and blue rows and flags a partial save. Cancel keeps the form open.
                 DialogResult dr = MessageBox.Show("Not all barrels in the group have been scanned. Should I assume ALL barrels have been scanned? By selecting NO, I will only attach the scanned barrels to the cellar note.", "WARNING", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
                 if(dr == DialogResult.Yes)
                 {
@@ -414,7 +416,7 @@ namespace PistolGrip
 
                 foreach (ListViewItem lvi in lvAssoc.Items)
                 {
-                    if (lvi.ForeColor == Color.Green)
+                    if (lvi.ForeColor != Color.Red)
                     {
                         AssetAssocDTO asset = (AssetAssocDTO)lvi.Tag;
                         ScannedAssetLocationDTO scanned = new ScannedAssetLocationDTO();

@@ -83,91 +83,95 @@ namespace PistolGrip.dtoAdapters
             }
             if (dto.inactive)
             {
-                SQLiteCommand deleteCmd = new SQLiteCommand(BASE_DELETE_QUERY, con, txn);
-                // The parameter name is given without '@'; System.Data.SQLite matches it to @b_id
-                // in the SQL.
-                deleteCmd.Parameters.AddWithValue(B_ID, dto.id);
-                deleteCmd.ExecuteNonQuery();
+                using (SQLiteCommand deleteCmd = new SQLiteCommand(BASE_DELETE_QUERY, con, txn))
+                {
+                    // The parameter name is given without '@'; System.Data.SQLite matches it to @b_id
+                    // in the SQL.
+                    deleteCmd.Parameters.AddWithValue(B_ID, dto.id);
+                    deleteCmd.ExecuteNonQuery();
+                }
                 return;
             }
-            SQLiteCommand cmd = new SQLiteCommand(BASE_INSERT_QUERY, con, txn);
-            cmd.Parameters.AddWithValue(B_ID, dto.id);
-            cmd.Parameters.AddWithValue(B_NAME, dto.name);
-            cmd.Parameters.AddWithValue(B_DESCRIPTION, dto.description);
-            cmd.Parameters.AddWithValue(B_ASSETID, dto.assetId);
-            if (dto.cooper != null)
+            using (SQLiteCommand cmd = new SQLiteCommand(BASE_INSERT_QUERY, con, txn))
             {
-                cmd.Parameters.AddWithValue(B_COOPER, dto.cooper.id);
+                cmd.Parameters.AddWithValue(B_ID, dto.id);
+                cmd.Parameters.AddWithValue(B_NAME, dto.name);
+                cmd.Parameters.AddWithValue(B_DESCRIPTION, dto.description);
+                cmd.Parameters.AddWithValue(B_ASSETID, dto.assetId);
+                if (dto.cooper != null)
+                {
+                    cmd.Parameters.AddWithValue(B_COOPER, dto.cooper.id);
+                }
+                else
+                {
+                    // Missing references are bound as null parameters, so the foreign key columns hold
+                    // NULL and the left joins in BASE_BBL_QUERY still return the barrel row.
+                    cmd.Parameters.AddWithValue(B_COOPER, null);
+                }
+                cmd.Parameters.AddWithValue(B_CAPACITY, dto.capacity);
+                if (dto.forest != null)
+                {
+                    cmd.Parameters.AddWithValue(B_FOREST, dto.forest.id);
+                }
+                else
+                {
+                    cmd.Parameters.AddWithValue(B_FOREST, null);
+                }
+                cmd.Parameters.AddWithValue(B_TOASTINGNAME, dto.toast);
+                cmd.Parameters.AddWithValue(B_OAKTYPETEXT, dto.oakType);
+                if (dto.group != null)
+                {
+                    cmd.Parameters.AddWithValue(B_ACTIVEGROUP, dto.group.id);
+                }
+                else
+                {
+                    cmd.Parameters.AddWithValue(B_ACTIVEGROUP, null);
+                }
+                cmd.Parameters.AddWithValue(B_BARRELYEAR, dto.year);
+                if (dto.product != null)
+                {
+                    cmd.Parameters.AddWithValue(B_CONTENTS, dto.product.id);
+                }
+                else
+                {
+                    cmd.Parameters.AddWithValue(B_CONTENTS, null);
+                }
+                if (dto.owner != null)
+                {
+                    cmd.Parameters.AddWithValue(B_OWNER, dto.owner.id);
+                }
+                else
+                {
+                    cmd.Parameters.AddWithValue(B_OWNER, null);
+                }
+                cmd.Parameters.AddWithValue(B_INUSE, dto.inUse);
+                cmd.Parameters.AddWithValue(B_TODAYSJOBS, dto.todaysJobs);
+                cmd.Parameters.AddWithValue(B_SANITATIONSTATETEXT, dto.sanitationState);
+                cmd.Parameters.AddWithValue(B_LASTSANITATION, dto.lastSanitation);
+                if (dto.building != null)
+                {
+                    cmd.Parameters.AddWithValue(B_BUILDING, dto.building.id);
+                }
+                else
+                {
+                    cmd.Parameters.AddWithValue(B_BUILDING, null);
+                }
+                cmd.Parameters.AddWithValue(B_COLOURNAME, dto.colour);
+                cmd.Parameters.AddWithValue(B_GRAIN, dto.grain);
+                cmd.Parameters.AddWithValue(B_LOCATIONTEXT, dto.location);
+                cmd.Parameters.AddWithValue(B_BARRELSTATETTEXT, dto.barrelState);
+                if (dto.fixedArea != null)
+                {
+                    cmd.Parameters.AddWithValue(B_FIXEDAREA, dto.fixedArea.id);
+                }
+                else
+                {
+                    cmd.Parameters.AddWithValue(B_FIXEDAREA, null);
+                }
+                cmd.Parameters.AddWithValue(B_FIXEDBAY, dto.fixedBay);
+                cmd.Parameters.AddWithValue(B_FIXEDPOSITION, dto.fixedPosition);
+                cmd.ExecuteNonQuery();
             }
-            else
-            {
-                // Missing references are bound as null parameters, so the foreign key columns hold
-                // NULL and the left joins in BASE_BBL_QUERY still return the barrel row.
-                cmd.Parameters.AddWithValue(B_COOPER, null);
-            }
-            cmd.Parameters.AddWithValue(B_CAPACITY, dto.capacity);
-            if (dto.forest != null)
-            {
-                cmd.Parameters.AddWithValue(B_FOREST, dto.forest.id);
-            }
-            else
-            {
-                cmd.Parameters.AddWithValue(B_FOREST, null);
-            }
-            cmd.Parameters.AddWithValue(B_TOASTINGNAME, dto.toast);
-            cmd.Parameters.AddWithValue(B_OAKTYPETEXT, dto.oakType);
-            if (dto.group != null)
-            {
-                cmd.Parameters.AddWithValue(B_ACTIVEGROUP, dto.group.id);
-            }
-            else
-            {
-                cmd.Parameters.AddWithValue(B_ACTIVEGROUP, null);
-            }
-            cmd.Parameters.AddWithValue(B_BARRELYEAR, dto.year);
-            if (dto.product != null)
-            {
-                cmd.Parameters.AddWithValue(B_CONTENTS, dto.product.id);
-            }
-            else
-            {
-                cmd.Parameters.AddWithValue(B_CONTENTS, null);
-            }
-            if (dto.owner != null)
-            {
-                cmd.Parameters.AddWithValue(B_OWNER, dto.owner.id);
-            }
-            else
-            {
-                cmd.Parameters.AddWithValue(B_OWNER, null);
-            }
-            cmd.Parameters.AddWithValue(B_INUSE, dto.inUse);
-            cmd.Parameters.AddWithValue(B_TODAYSJOBS, dto.todaysJobs);
-            cmd.Parameters.AddWithValue(B_SANITATIONSTATETEXT, dto.sanitationState);
-            cmd.Parameters.AddWithValue(B_LASTSANITATION, dto.lastSanitation);
-            if (dto.building != null)
-            {
-                cmd.Parameters.AddWithValue(B_BUILDING, dto.building.id);
-            }
-            else
-            {
-                cmd.Parameters.AddWithValue(B_BUILDING, null);
-            }
-            cmd.Parameters.AddWithValue(B_COLOURNAME, dto.colour);
-            cmd.Parameters.AddWithValue(B_GRAIN, dto.grain);
-            cmd.Parameters.AddWithValue(B_LOCATIONTEXT, dto.location);
-            cmd.Parameters.AddWithValue(B_BARRELSTATETTEXT, dto.barrelState);
-            if (dto.fixedArea != null)
-            {
-                cmd.Parameters.AddWithValue(B_FIXEDAREA, dto.fixedArea.id);
-            }
-            else
-            {
-                cmd.Parameters.AddWithValue(B_FIXEDAREA, null);
-            }
-            cmd.Parameters.AddWithValue(B_FIXEDBAY, dto.fixedBay);
-            cmd.Parameters.AddWithValue(B_FIXEDPOSITION, dto.fixedPosition);
-            cmd.ExecuteNonQuery();
         }
 
         /// <summary>

@@ -68,50 +68,62 @@ namespace PistolGrip.dtoAdapters
             if (dto.completed)
             {
                 // delete record
-                SQLiteCommand comm = new SQLiteCommand(BASE_DELETE_QUERY, con, txn);
-                comm.Parameters.AddWithValue(JOB_UID, uid);
-                comm.ExecuteNonQuery();
+                using (SQLiteCommand comm = new SQLiteCommand(BASE_DELETE_QUERY, con, txn))
+                {
+                    comm.Parameters.AddWithValue(JOB_UID, uid);
+                    comm.ExecuteNonQuery();
+                }
 
-                SQLiteCommand rComm = new SQLiteCommand(BASE_RES_DELETE_QUERY, con, txn);
-                rComm.Parameters.AddWithValue(JR_JOBUID, uid);
-                rComm.ExecuteNonQuery();
+                using (SQLiteCommand rComm = new SQLiteCommand(BASE_RES_DELETE_QUERY, con, txn))
+                {
+                    rComm.Parameters.AddWithValue(JR_JOBUID, uid);
+                    rComm.ExecuteNonQuery();
+                }
 
-                SQLiteCommand sbComm = new SQLiteCommand(BASE_SYNCBACK_DELETE_QUERY, con, txn);
-                sbComm.Parameters.AddWithValue(SB_REF, uid);
-                sbComm.ExecuteNonQuery();
+                using (SQLiteCommand sbComm = new SQLiteCommand(BASE_SYNCBACK_DELETE_QUERY, con, txn))
+                {
+                    sbComm.Parameters.AddWithValue(SB_REF, uid);
+                    sbComm.ExecuteNonQuery();
+                }
             }
             else
             {
                 // insert record
-                SQLiteCommand comm = new SQLiteCommand(BASE_INSERT_QUERY, con, txn);
-                comm.Parameters.AddWithValue(JOB_UID, uid);
-                comm.Parameters.AddWithValue(JOB_ID, dto.id);
-                comm.Parameters.AddWithValue(JOB_PART, dto.part);
-                comm.Parameters.AddWithValue(JOB_WORKORDER, dto.name);
-                comm.Parameters.AddWithValue(JOB_DESCRIPTION, dto.description);
-                comm.Parameters.AddWithValue(JOB_COMPLETED, dto.completed);
-                comm.Parameters.AddWithValue(JOB_ACTIONABLE, dto.actionable);
-                // Ugly hack to handle the case where we are in a resume state for a job, since the remote
-                // server will return the actual state for the job rather than our transient state, so we
-                // need to store the resume state in the database ourselves.
-                string stateValue = CacheManager.getInstance().findPausedInfo(dto) != null ? "RES" : dto.state;
-                comm.Parameters.AddWithValue(JOB_STATE, stateValue);
-                comm.Parameters.AddWithValue(JOB_REFERENCE, dto.reference);
-                comm.Parameters.AddWithValue(JOB_ASSIGNEDTO, dto.assignedToName);
-                comm.Parameters.AddWithValue(JOB_ASSIGNEDBY, dto.assignedByName);
-                if (dto.scheduledDate != null)
+                using (SQLiteCommand comm = new SQLiteCommand(BASE_INSERT_QUERY, con, txn))
                 {
-                    comm.Parameters.AddWithValue(JOB_SCHEDULEDDATE, StringUtil.getDate(dto.scheduledDate));
-                }
-                // This changes the caller's dto: taskResources is still null after this method
-                // returns.
-                var rResources = dto.taskResources;
-                dto.taskResources = null;	// don't want to store resources with call... might as well rebuild from table reads.
-                comm.Parameters.AddWithValue(JOB_DETAILS, DTOUtil.serializeDTOToXMLString(dto));
-                comm.ExecuteNonQuery();
+                    comm.Parameters.AddWithValue(JOB_UID, uid);
+                    comm.Parameters.AddWithValue(JOB_ID, dto.id);
+                    comm.Parameters.AddWithValue(JOB_PART, dto.part);
+                    comm.Parameters.AddWithValue(JOB_WORKORDER, dto.name);
+                    comm.Parameters.AddWithValue(JOB_DESCRIPTION, dto.description);
+                    comm.Parameters.AddWithValue(JOB_COMPLETED, dto.completed);
+                    comm.Parameters.AddWithValue(JOB_ACTIONABLE, dto.actionable);
+                    // Ugly hack to handle the case where we are in a resume state for a job, since the remote
+                    // server will return the actual state for the job rather than our transient state, so we
+                    // need to store the resume state in the database ourselves.
+                    string stateValue = CacheManager.getInstance().findPausedInfo(dto) != null ? "RES" : dto.state;
+                    comm.Parameters.AddWithValue(JOB_STATE, stateValue);
+                    comm.Parameters.AddWithValue(JOB_REFERENCE, dto.reference);
+                    comm.Parameters.AddWithValue(JOB_ASSIGNEDTO, dto.assignedToName);
+                    comm.Parameters.AddWithValue(JOB_ASSIGNEDBY, dto.assignedByName);
+                    if (dto.scheduledDate != null)
+                    {
+                        comm.Parameters.AddWithValue(JOB_SCHEDULEDDATE, StringUtil.getDate(dto.scheduledDate));
+                    }
+                    else
+                    {
+                        comm.Parameters.AddWithValue(JOB_SCHEDULEDDATE, null);
+                    }
+                    // This changes the caller's dto: taskResources is still null after this method
+                    // returns.
+                    var rResources = dto.taskResources;
+                    dto.taskResources = null;	// don't want to store resources with call... might as well rebuild from table reads.
+                    comm.Parameters.AddWithValue(JOB_DETAILS, DTOUtil.serializeDTOToXMLString(dto));
+                    comm.ExecuteNonQuery();
 
-                // build resource records
-                updateJobResources(uid, rResources, con, txn);
+                    // build resource records
+                    updateJobResources(uid, rResources, con, txn);
+                }
             }
         }
 
@@ -125,18 +137,22 @@ namespace PistolGrip.dtoAdapters
 
 
             // clear all existing resources
-            SQLiteCommand delComm = new SQLiteCommand(BASE_RES_DELETE_QUERY, con, txn);
-            delComm.Parameters.AddWithValue(JR_JOBUID, jobUID);
-            delComm.ExecuteNonQuery();
+            using (SQLiteCommand delComm = new SQLiteCommand(BASE_RES_DELETE_QUERY, con, txn))
+            {
+                delComm.Parameters.AddWithValue(JR_JOBUID, jobUID);
+                delComm.ExecuteNonQuery();
+            }
 
             // insert new records
             foreach (TypedBaseDTO r in resources)
             {
-                SQLiteCommand comm = new SQLiteCommand(BASE_RES_INSERT_QUERY, con, txn);
-                comm.Parameters.AddWithValue(JR_JOBUID, jobUID);
-                comm.Parameters.AddWithValue(JR_RESTYPE, r.type);
-                comm.Parameters.AddWithValue(JR_RESID, r.id);
-                comm.ExecuteNonQuery();
+                using (SQLiteCommand comm = new SQLiteCommand(BASE_RES_INSERT_QUERY, con, txn))
+                {
+                    comm.Parameters.AddWithValue(JR_JOBUID, jobUID);
+                    comm.Parameters.AddWithValue(JR_RESTYPE, r.type);
+                    comm.Parameters.AddWithValue(JR_RESID, r.id);
+                    comm.ExecuteNonQuery();
+                }
             }
         }
 

@@ -54,29 +54,33 @@ namespace PistolGrip.dtoAdapters
             if (dto.inactive ){
                 // Delete case
 
-                SQLiteCommand comDel = new SQLiteCommand(BASE_DELETE_QUERY, con, txn);
-                comDel.Parameters.AddWithValue(V_ID,dto.id);
-                comDel.ExecuteNonQuery();
+                using (SQLiteCommand comDel = new SQLiteCommand(BASE_DELETE_QUERY, con, txn))
+                {
+                    comDel.Parameters.AddWithValue(V_ID,dto.id);
+                    comDel.ExecuteNonQuery();
+                }
             }else{
                 // Insert or Update This tank
-                SQLiteCommand com = new SQLiteCommand(BASE_INSERT_QUERY, con, txn);
-                com.Parameters.AddWithValue(V_ID, dto.id);
-                com.Parameters.AddWithValue(V_NAME, dto.name);
-                com.Parameters.AddWithValue(V_DESCRIPTION, dto.description);
-                com.Parameters.AddWithValue(V_LOCATIONTEXT, dto.locationText);
-                com.Parameters.AddWithValue(V_CAPACITY, dto.capacity);
-                com.Parameters.AddWithValue(V_BARRELCOUNT, dto.noOfBarrels);
-                // A missing owner or product is stored as NULL, so reading back leaves that member
-                // null.
-                if (dto.owner != null)
-                    com.Parameters.AddWithValue(V_OWNER, dto.owner.id);
-                else
-                    com.Parameters.AddWithValue(V_OWNER, null);
-                if (dto.product != null)
-                    com.Parameters.AddWithValue(V_CONTENTS, dto.product.id);
-                else
-                    com.Parameters.AddWithValue(V_CONTENTS, null);
-                com.ExecuteNonQuery();
+                using (SQLiteCommand com = new SQLiteCommand(BASE_INSERT_QUERY, con, txn))
+                {
+                    com.Parameters.AddWithValue(V_ID, dto.id);
+                    com.Parameters.AddWithValue(V_NAME, dto.name);
+                    com.Parameters.AddWithValue(V_DESCRIPTION, dto.description);
+                    com.Parameters.AddWithValue(V_LOCATIONTEXT, dto.locationText);
+                    com.Parameters.AddWithValue(V_CAPACITY, dto.capacity);
+                    com.Parameters.AddWithValue(V_BARRELCOUNT, dto.noOfBarrels);
+                    // A missing owner or product is stored as NULL, so reading back leaves that member
+                    // null.
+                    if (dto.owner != null)
+                        com.Parameters.AddWithValue(V_OWNER, dto.owner.id);
+                    else
+                        com.Parameters.AddWithValue(V_OWNER, null);
+                    if (dto.product != null)
+                        com.Parameters.AddWithValue(V_CONTENTS, dto.product.id);
+                    else
+                        com.Parameters.AddWithValue(V_CONTENTS, null);
+                    com.ExecuteNonQuery();
+                }
             }
         }
 

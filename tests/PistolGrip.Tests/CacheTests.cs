@@ -51,6 +51,8 @@ namespace PistolGrip.Tests
 		{
 			CodedDTO estate = new CodedDTO() { id = 1, name = "Estate", code = "EST" };
 			BaseDTO shiraz = new BaseDTO() { id = 1, name = "SHZ-2026" };
+			JobDTO undated = job(101, "WS-101", "ASOC", 2);
+			undated.scheduledDate = null;
 			SyncDataDTO page = new SyncDataDTO() {
 				storageAreas = new CodedDTO[] { new CodedDTO() { id = 1, name = "North", code = "N" } },
 				attributes = new BarrelAttribDTO() { owners = new CodedDTO[] { estate }, oakTypes = new string[] { "French" } },
@@ -61,7 +63,7 @@ namespace PistolGrip.Tests
 					new BarrelDTO() { id = 1, name = "B0001", assetId = "A0001", product = shiraz, owner = estate, inUse = true },
 					new BarrelDTO() { id = 3, name = "B0003", assetId = "A0003", group = new BaseDTO() { id = 1 } },
 					new BarrelDTO() { id = 5, name = "B0005", inactive = true } },
-				jobs = new JobDTO[] { job(100, "WS-100", "VRFY", 1), job(102, "WS-102", "TOP", 1) }
+				jobs = new JobDTO[] { job(100, "WS-100", "VRFY", 1), job(102, "WS-102", "TOP", 1), undated }
 			};
 			cm.storeSyncPage(page, null);
 			VINx2Settings.getInstance().UseSync = true;
@@ -85,6 +87,7 @@ namespace PistolGrip.Tests
 			JobDTO worksheetJob = Assert.Single(mi.locateWorksheet("WS-100").jobs);
 			Assert.Equal("BG", worksheetJob.taskResources[0].type);
 			Assert.Null(mi.locateWorksheet("WS-999"));
+			Assert.Null(Assert.Single(mi.locateWorksheet("WS-101").jobs).scheduledDate);
 			Assert.Equal(new[] { "B0001", "B0003" }, Array.ConvertAll(mi.quickSearch("b000"), t => t.name));
 			Assert.Equal("WS", Assert.Single(mi.quickSearch("WS-102")).type);
 			Assert.Equal(2, mi.getScheduledJobsForOperator("cellar", DateTime.Today).Length);

@@ -59,6 +59,11 @@ namespace PistolGrip.Tests
 				// A completed job stops at the listener's message instead of opening a job screen.
 				Assert.Equal(new[] { "Job already completed" },
 					StandIn.answering(() => jsf.JobSelectHandler(new JobDTO { completed = true })));
+				// Back on the list after a job, a scan reaches neither the closed job nor a new screen.
+				jsf.Show();
+				field<ListView>(jsf, "lvJobs").Items[3].Selected = true;
+				Assert.Equal(new[] { "VerifyJobForm" }, StandIn.answering(() => click(jsf, "menuItem1_Click")));
+				Assert.Empty(StandIn.answering(() => BarcodeDispatcher.GetInstance(MobileInterface.GetInstance()).Barcode.Read("A0004")));
 			}
 		}
 
