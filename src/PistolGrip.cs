@@ -374,7 +374,7 @@ namespace PistolGrip
 			//
 			// columnHeader3
 			//
-			this.columnHeader3.Text = "Job";
+			this.columnHeader3.Text = "Note";
 			this.columnHeader3.Width = 60;
 			//
 			// columnHeader2
@@ -384,7 +384,7 @@ namespace PistolGrip
 			//
 			// columnHeader1
 			//
-			this.columnHeader1.Text = "Note";
+			this.columnHeader1.Text = "Job";
 			this.columnHeader1.Width = 401;
 			//
 			// mainMenu1

@@ -43,6 +43,10 @@ namespace PistolGrip.Tests
 				TabControl tabs = field<TabControl>(f, "tabControl");
 				tabs.SelectedIndex = 2;
 				Assert.Equal(new[] { "WS-100" }, column(field<ListView>(f, "lvJobs"), 0));
+				// Once the job opened here closes, a scan opens the barrel instead of reaching the job.
+				field<ListView>(f, "lvJobs").Items[0].Selected = true;
+				Assert.Equal(new[] { "VerifyJobForm" }, StandIn.answering(() => click(f, "lvJobs_ItemActivate")));
+				Assert.Equal(new[] { "BarrelForm" }, StandIn.answering(() => BarcodeDispatcher.GetInstance(mi).Barcode.Read("A0003")));
 				tabs.SelectedIndex = 3;
 				Assert.Equal(new[] { "B0003", "B0004" }, column(field<ListView>(f, "lvAssets"), 0));
 				Assert.Equal(new[] { "A0003", "A0004" }, column(field<ListView>(f, "lvAssets"), 1));
