@@ -65,7 +65,7 @@ namespace PistolGrip {
         private MenuItem menuItem17;
         private MenuItem menuItem15;
         private MenuItem menuItem21;
-        private MenuItem miRemoveBarrelx2;
+        private MenuItem miRemoveSelectedBarrel;
         private MenuItem menuItem23;
         private MenuItem menuItem24;
         private FixedLocationBean fixedLocationBuffer;
@@ -130,7 +130,7 @@ namespace PistolGrip {
             this.menuItem19 = new System.Windows.Forms.MenuItem();
             this.menuItem15 = new System.Windows.Forms.MenuItem();
             this.menuItem17 = new System.Windows.Forms.MenuItem();
-            this.miRemoveBarrelx2 = new System.Windows.Forms.MenuItem();
+            this.miRemoveSelectedBarrel = new System.Windows.Forms.MenuItem();
             this.menuItem21 = new System.Windows.Forms.MenuItem();
             this.menuItem23 = new System.Windows.Forms.MenuItem();
             this.menuItem24 = new System.Windows.Forms.MenuItem();
@@ -174,7 +174,7 @@ namespace PistolGrip {
             this.menuItem2.MenuItems.Add(this.menuItem24);
             this.menuItem2.MenuItems.Add(this.menuItem3);
             this.menuItem2.MenuItems.Add(this.menuItem21);
-            this.menuItem2.MenuItems.Add(this.miRemoveBarrelx2);
+            this.menuItem2.MenuItems.Add(this.miRemoveSelectedBarrel);
             this.menuItem2.MenuItems.Add(this.menuItem17);
             this.menuItem2.MenuItems.Add(this.menuItem15);
             this.menuItem2.MenuItems.Add(this.menuItem11);
@@ -305,7 +305,7 @@ namespace PistolGrip {
             this.bStackRemove.Size = new System.Drawing.Size(72, 20);
             this.bStackRemove.TabIndex = 8;
             this.bStackRemove.Text = "Remove";
-            this.bStackRemove.Click += new System.EventHandler(this.button1_Click);
+            this.bStackRemove.Click += new System.EventHandler(this.bStackRemove_Click);
             // 
             // bAdd
             // 
@@ -461,12 +461,12 @@ namespace PistolGrip {
             // miRemoveBarrel
             // 
             this.miRemoveBarrel.Text = "Remove Barrel";
-            this.miRemoveBarrel.Click += new System.EventHandler(this.menuItem16_Click);
+            this.miRemoveBarrel.Click += new System.EventHandler(this.miRemoveBarrel_Click);
             // 
             // miClearAll
             // 
             this.miClearAll.Text = "Clear all";
-            this.miClearAll.Click += new System.EventHandler(this.menuItem17_Click);
+            this.miClearAll.Click += new System.EventHandler(this.miClearAll_Click);
             // 
             // menuItem18
             // 
@@ -485,10 +485,10 @@ namespace PistolGrip {
             // 
             this.menuItem17.Text = "-";
             // 
-            // miRemoveBarrelx2
+            // miRemoveSelectedBarrel
             // 
-            this.miRemoveBarrelx2.Text = "Remove selected barrel";
-            this.miRemoveBarrelx2.Click += new System.EventHandler(this.miRemoveBarrelx2_Click);
+            this.miRemoveSelectedBarrel.Text = "Remove selected barrel";
+            this.miRemoveSelectedBarrel.Click += new System.EventHandler(this.miRemoveSelectedBarrel_Click);
             // 
             // menuItem21
             // 
@@ -527,7 +527,7 @@ namespace PistolGrip {
             this.MinimizeBox = false;
             this.Name = "AssocJobForm";
             this.Text = "Add barrels to job";
-            this.Load += new System.EventHandler(this.MultiAssetJobForm_Load);
+            this.Load += new System.EventHandler(this.AssocJobForm_Load);
             this.tabControl1.ResumeLayout(false);
             this.tabPage4.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);
@@ -564,22 +564,22 @@ namespace PistolGrip {
             // Saved scan data is looked up for every job; for a job in state "PND" the operator
             // picks whether to use it. Answering Yes drops it and the lists are rebuilt from the
             // job's own coords and associations.
-            JobInfoDTO ned = CacheManager.getInstance().findPausedInfo( job );
+            JobInfoDTO pausedInfo = CacheManager.getInstance().findPausedInfo( job );
             if( "PND".Equals( dto.state ) ) {
                 // The default button is No, so a stray confirm resumes from the saved scans and
                 // nothing is lost.
                 DialogResult dr = MessageBox.Show( "This job is already pending. Would you like to start again?\nClick no to resume the job", "Warning", MessageBoxButtons.YesNo, 
                     MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2 );
                 if( dr == DialogResult.Yes ) {
-                    ned = null;
+                    pausedInfo = null;
                 }
             }
             
-            if( ned != null ) {
+            if( pausedInfo != null ) {
                 // Only saved locations are passed here (associations are null) so barrels come
                 // solely from the saved assetLocations below, keeping their partial amounts.
-                copyDTOInfoToUI( ned.locations, null );
-                foreach( ScannedAssetLocationDTO slassoc in ned.assetLocations ) {
+                copyDTOInfoToUI( pausedInfo.locations, null );
+                foreach( ScannedAssetLocationDTO slassoc in pausedInfo.assetLocations ) {
                     if( slassoc != null ) {
                         String present = slassoc.assetId;
                         String name = mi.locateBarrel( present ).name;
@@ -587,7 +587,7 @@ namespace PistolGrip {
                         // "[P]"; any other value is shown, e.g. 2.5 shows as "ID [P 2.5]". The
                         // label then uses the asset id in place of the looked-up name.
                         if( slassoc.partialAmount != null ) {
-                            if( slassoc.partialAmount == -1 && slassoc.partialAmount != null ) {
+                            if( slassoc.partialAmount == -1 ) {
                                 name = present + " [P]";
                             } else {
                                 name = present + " [P " + slassoc.partialAmount + "]";
@@ -621,8 +621,7 @@ namespace PistolGrip {
             if( assocs != null ) {
                 foreach( AssetAssocDTO aad in assocs ) {
                     if( aad != null ) {
-                        String present = aad.assetId;
-                        ListViewItem lvi = new ListViewItem( new String[] { aad.code, present } );
+                        ListViewItem lvi = new ListViewItem( new String[] { aad.code, aad.assetId } );
                         lvi.ForeColor = Color.DarkGreen;
                         // Job associations get no fixed location, so they carry only the asset id
                         // even when the job forces a location.
@@ -666,11 +665,11 @@ namespace PistolGrip {
             String uid = data;
             // Jobs that allow inactive assets are checked with the reactivation call; a null reply
             // rejects the scan and nothing is added.
-            VerifyAssetResponse name = job.allowInactiveAssets?
+            VerifyAssetResponse response = job.allowInactiveAssets?
                     mi.verifyBarrelForReactivateJob( job.id, uid, job.type, job.reference ):
                     mi.verifyBarrelForJob( job.id, uid, job.type, job.reference );
                 
-            if( name == null ) {
+            if( response == null ) {
                 return;
             }
 
@@ -683,16 +682,16 @@ namespace PistolGrip {
                 }
             }
 
-            ListViewItem ls = new ListViewItem( new String[] { name.name, data } );
+            ListViewItem ls = new ListViewItem( new String[] { response.name, data } );
             // The fixed location is attached only when the job forces one; the caller clears the
             // buffer afterwards, so each barrel needs its own location scan.
             ls.Tag = createScannedAssetLocation( uid, job.forceLocation );
             // A warnings array holding a single empty string counts as no warnings and the row
             // stays green.
-            if( name.warnings == null || name.warnings.Length == 0 || ( name.warnings.Length == 1 && name.warnings[ 0 ] == "" ) ) {
+            if( response.warnings == null || response.warnings.Length == 0 || ( response.warnings.Length == 1 && response.warnings[ 0 ] == "" ) ) {
                 ls.ForeColor = Color.DarkGreen;
             } else {
-                List<String> warnings = new List<String>( name.warnings );
+                List<String> warnings = new List<String>( response.warnings );
                 // Row colour: blue if any warning starts with "Inactive Barrel", otherwise orange.
                 // Each warning also adds a row on the Warnings tab, and those rows make submit ask
                 // for confirmation.
@@ -708,7 +707,7 @@ namespace PistolGrip {
                     warningShown = true;
                 }
                 foreach( String warning in warnings ) {
-                    ListViewItem warningLvi = new ListViewItem( new String[] { name.name, warning } );
+                    ListViewItem warningLvi = new ListViewItem( new String[] { response.name, warning } );
                     warningLvi.Tag = uid;
                     if( warning.StartsWith( "Inactive Barrel" ) )
                         warningLvi.ForeColor = Color.DarkBlue;
@@ -767,9 +766,7 @@ namespace PistolGrip {
                 rv.storageAreaId = fixedLocationBuffer.StorageAreaId;
                 rv.bay = fixedLocationBuffer.Bay;
                 if( fixedLocationBuffer.Position != null ) {
-                    if( fixedLocationBuffer.Position != null ) {
-                        rv.position = ( int ) fixedLocationBuffer.Position;
-                    }
+                    rv.position = fixedLocationBuffer.Position;
                 }
             }
             return rv;
@@ -804,7 +801,7 @@ namespace PistolGrip {
         #endregion
 
         #region Event handling
-        private void MultiAssetJobForm_Load( object sender, EventArgs e ) {
+        private void AssocJobForm_Load( object sender, EventArgs e ) {
             if( ! job.forceLocation ) {
                 // Without forced locations the location status label is unused, so the list is
                 // made taller to cover it.
@@ -916,8 +913,7 @@ namespace PistolGrip {
             jobInfo.reference = job.reference;
             List<ScannedAssetLocationDTO> sals = new List<ScannedAssetLocationDTO>();
             foreach( ListViewItem iLvi in lvAssets.Items ) {
-                ScannedAssetLocationDTO slDTO = (ScannedAssetLocationDTO) iLvi.Tag;
-                sals.Add( slDTO );
+                sals.Add( (ScannedAssetLocationDTO) iLvi.Tag );
             }
             // Rows go out in list order, each with the partial amount and location stored in its
             // Tag.
@@ -978,7 +974,7 @@ namespace PistolGrip {
         /// <summary>
         /// Handles the Location tab's Remove button.
         /// </summary>
-        private void button1_Click( object sender, EventArgs e ) {
+        private void bStackRemove_Click( object sender, EventArgs e ) {
             if( lvLocations.SelectedIndices.Count == 1 ) {
                 lvLocations.Items.RemoveAt( lvLocations.SelectedIndices[ 0 ] );
             }
@@ -1079,11 +1075,11 @@ namespace PistolGrip {
             
         }
 
-        private void menuItem17_Click( object sender, EventArgs e ) {
+        private void miClearAll_Click( object sender, EventArgs e ) {
             bClear_Click( sender, e );
         }
 
-        private void menuItem16_Click( object sender, EventArgs e ) {
+        private void miRemoveBarrel_Click( object sender, EventArgs e ) {
             bRemove_Click( sender, e );
         }
 
@@ -1094,10 +1090,10 @@ namespace PistolGrip {
         private void bblListCtxMenu_Popup( object sender, EventArgs e ) {
             if( lvAssets.SelectedIndices.Count == 1 ) {
                 miRemoveBarrel.Enabled = true;
-                miRemoveBarrelx2.Enabled = true;
+                miRemoveSelectedBarrel.Enabled = true;
             } else {
                 miRemoveBarrel.Enabled = false;
-                miRemoveBarrelx2.Enabled = false;
+                miRemoveSelectedBarrel.Enabled = false;
             }
         }
 
@@ -1111,7 +1107,7 @@ namespace PistolGrip {
             bblListCtxMenu_Popup( sender, e );
         }
 
-        private void miRemoveBarrelx2_Click( object sender, EventArgs e ) {
+        private void miRemoveSelectedBarrel_Click( object sender, EventArgs e ) {
             bRemove_Click( sender, e );
         }
     }

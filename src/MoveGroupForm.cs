@@ -137,7 +137,7 @@ namespace PistolGrip
 
         #region Barcode reading handling
 
-        private void MoveGroupJobForm_Load(object sender, System.EventArgs e)
+        private void MoveGroupForm_Load(object sender, System.EventArgs e)
         {
             // Scanning starts when the form loads, with this form as the listener.
             Scanning.Passive = this;
@@ -316,7 +316,7 @@ namespace PistolGrip
             this.MinimizeBox = false;
             this.Name = "MoveGroupForm";
             this.Text = "Move Group";
-            this.Load += new System.EventHandler(this.MoveGroupJobForm_Load);
+            this.Load += new System.EventHandler(this.MoveGroupForm_Load);
             this.ResumeLayout(false);
 
         }

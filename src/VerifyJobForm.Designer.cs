@@ -336,7 +336,7 @@ namespace PistolGrip
             this.MinimizeBox = false;
             this.Name = "VerifyJobForm";
             this.Text = "Verify barrels";
-            this.Load += new System.EventHandler(this.VerifyBarrelJobForm_Load);
+            this.Load += new System.EventHandler(this.VerifyJobForm_Load);
             this.tabControl1.ResumeLayout(false);
             this.tabPage2.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);

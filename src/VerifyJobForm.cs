@@ -171,12 +171,12 @@ namespace PistolGrip
                         }
                         else
                         {
-                            string barrelBarcode = mi.locateBarrel(scan.assetId).name;
-                            ListViewItem lviBlue = new ListViewItem(new string[] { barrelBarcode, scan.assetId });
+                            string barrelCode = mi.locateBarrel(scan.assetId).name;
+                            ListViewItem lviBlue = new ListViewItem(new string[] { barrelCode, scan.assetId });
                             lviBlue.ForeColor = Color.Blue;
                             AssetAssocDTO aadb = new AssetAssocDTO();
                             aadb.assetId = scan.assetId;
-                            aadb.code = barrelBarcode;
+                            aadb.code = barrelCode;
                             lviBlue.Tag = aadb;
                             lvAssoc.Items.Add(lviBlue);
                             okScanCount++;
@@ -190,7 +190,7 @@ namespace PistolGrip
         #endregion Logic
 
         #region Event Handlers
-        private void VerifyBarrelJobForm_Load(object sender, EventArgs e)
+        private void VerifyJobForm_Load(object sender, EventArgs e)
         {
             // This form becomes the passive barcode listener, so scans arrive in onBarcodeRead
             // while it is loaded.
