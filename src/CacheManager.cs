@@ -500,7 +500,7 @@ namespace PistolGrip
 			found.AddRange(readTyped("select b_id, b_name, b_description from Barrel", "b_name", BarrelDTOAdapter.TYPE_CODE, code));
 			found.AddRange(readTyped("select v_id, v_name, v_description from Vessel", "v_name", VesselDTOAdapter.TYPE_CODE, code));
 			found.AddRange(readTyped("select w_id, w_batchName, w_description from Wine", "w_batchName", "WB", code));
-			found.AddRange(readTyped("select distinct 0, job_workorder, null from JobDetail", "job_workorder", JobDTOAdapter.TYPED_CODE, code));
+			found.AddRange(readTyped("select distinct 0, job_workorder, null from JobDetail", "job_workorder", JobDTOAdapter.TYPE_CODE, code));
 			return found.ToArray();
 		}
 

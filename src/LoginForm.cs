@@ -457,8 +457,7 @@ namespace PistolGrip
 
         private VINx2Settings loadSettings()
         {
-            VINx2Settings sett = VINx2Settings.getInstance();
-            return sett;
+            return VINx2Settings.getInstance();
         }
 
         private void storeSettings()

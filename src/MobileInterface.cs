@@ -140,8 +140,7 @@ namespace PistolGrip {
                 return CacheManager.getInstance().searchForGroups(request);
             }
             try {
-                BarrelGroupSearchResponse searchResponse = ms.searchForBarrelGroups(request);
-                return searchResponse;
+                return ms.searchForBarrelGroups(request);
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return searchForBarrelGroups(request);
@@ -155,8 +154,7 @@ namespace PistolGrip {
                 return CacheManager.getInstance().searchForBarrels(request);
             }
             try {
-                BarrelSearchResponse searchResponse = ms.searchForBarrels(request);
-                return searchResponse;
+                return ms.searchForBarrels(request);
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return searchForBarrels(request);
@@ -170,8 +168,7 @@ namespace PistolGrip {
                 return CacheManager.getInstance().getBarrelAttributes();
             }
             try {
-                BarrelAttribDTO attrib = ms.getBarrelAttributes();
-                return attrib;
+                return ms.getBarrelAttributes();
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return getBarrelAttributes();
@@ -185,8 +182,7 @@ namespace PistolGrip {
         /// </summary>
         public AssetAssocDTO[] addBarrel(BarrelDTO dto, int noOfBarrels) {
             try {
-                AssetAssocDTO[] aassoc = ms.addBarrel(dto, noOfBarrels);
-                return aassoc;
+                return ms.addBarrel(dto, noOfBarrels);
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return addBarrel(dto, noOfBarrels);
@@ -210,10 +206,10 @@ namespace PistolGrip {
                 return CacheManager.getInstance().locateBarrel(id);
             }
             try {
-                BarrelDTO bxl = ms.locateBarrel(id);
+                BarrelDTO barrel = ms.locateBarrel(id);
                 // A barrel with id 0 counts as not found, the same as null. When found, it is
                 // fetched a second time and the second result is returned.
-                if(isNullObject(bxl)) {
+                if(isNullObject(barrel)) {
                     return null;
                 }
                 return ms.locateBarrel(id);
@@ -230,11 +226,11 @@ namespace PistolGrip {
                 return CacheManager.getInstance().locateBarrel(assetId);
             }
             try {
-                BarrelDTO bxl = ms.locateBarrelFromAssetId(assetId);
-                if(isNullObject(bxl)) {
+                BarrelDTO barrel = ms.locateBarrelFromAssetId(assetId);
+                if(isNullObject(barrel)) {
                     return null;
                 }
-                return bxl;
+                return barrel;
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return locateBarrel(assetId);
@@ -245,11 +241,11 @@ namespace PistolGrip {
        
         public BarrelDTO saveBarrel(BarrelDTO dto) {
             try {
-                BarrelDTO bcc = ms.saveBarrel(dto);
-                if(isNullObject(bcc)) {
+                BarrelDTO savedBarrel = ms.saveBarrel(dto);
+                if(isNullObject(savedBarrel)) {
                     return null;
                 }
-                return bcc;
+                return savedBarrel;
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return saveBarrel(dto);
@@ -263,11 +259,11 @@ namespace PistolGrip {
                 return CacheManager.getInstance().locateWorksheet(code);
             }
             try {
-                WorksheetDTO json = ms.locateWorksheet(code);
-                if (isNullObject(json)) {
+                WorksheetDTO worksheet = ms.locateWorksheet(code);
+                if (isNullObject(worksheet)) {
                     return null;
                 }
-                return json;
+                return worksheet;
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return locateWorksheet(code);
@@ -301,8 +297,7 @@ namespace PistolGrip {
                 return CacheManager.getInstance().getStorageAreas().ToArray();
             }
             try {
-                CodedDTO[] areas = ms.getStorageAreas();
-                return areas;
+                return ms.getStorageAreas();
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return getStorageAreas();
@@ -311,15 +306,15 @@ namespace PistolGrip {
             return null;
         }
         
-        public void submitJobInfo(JobInfoDTO dto, JobDTO dto2) {
-            submitJobInfo(dto, dto2, false, false);
+        public void submitJobInfo(JobInfoDTO dto, JobDTO job) {
+            submitJobInfo(dto, job, false, false);
         }
 
-        public void submitJobInfo(JobInfoDTO dto, JobDTO dto2, bool forceOnline, bool pauseJob) {
+        public void submitJobInfo(JobInfoDTO dto, JobDTO job, bool forceOnline, bool pauseJob) {
             // Paused jobs are always kept in the cache unless forceOnline is set, even when sync
             // is off. forceOnline overrides both pauseJob and UseSync.
             if (!forceOnline && (pauseJob || VINx2Settings.getInstance().UseSync)) {
-                CacheManager.getInstance().updatePausedInfo(dto, dto2, pauseJob);
+                CacheManager.getInstance().updatePausedInfo(dto, job, pauseJob);
                 return;
             }
             try {
@@ -332,7 +327,7 @@ namespace PistolGrip {
                     throw ex;
                 }
                 if (handleWebFault(ex)) {
-                    submitJobInfo(dto, dto2, forceOnline, pauseJob);
+                    submitJobInfo(dto, job, forceOnline, pauseJob);
                 }
             }
         }
@@ -349,8 +344,7 @@ namespace PistolGrip {
             if (pjinfo != null) {
                 // deleteSyncBackData is passed an empty string here; the entry is found by the
                 // paused-job UID.
-                string topXML = "";
-                CacheManager.getInstance().deleteSyncBackData(topXML, JobDTOAdapter.getPausedJobUID(dto));
+                CacheManager.getInstance().deleteSyncBackData("", JobDTOAdapter.getPausedJobUID(dto));
             }
         }
 
@@ -361,8 +355,7 @@ namespace PistolGrip {
                 return CacheManager.getInstance().getTodaysJobsForResource("BA", id);
             }
             try {
-                JobDTO[] sjobs = ms.getScheduledJobsForBarrel(id);
-                return sjobs;
+                return ms.getScheduledJobsForBarrel(id);
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return getScheduledJobsForBarrel(id);
@@ -376,8 +369,7 @@ namespace PistolGrip {
                 return CacheManager.getInstance().getTodaysJobsForResource("BG", id);
             }
             try {
-                JobDTO[] sjobs = ms.getScheduledJobsForBarrelGroup(id);
-                return sjobs;
+                return ms.getScheduledJobsForBarrelGroup(id);
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return getScheduledJobsForGroup(id);
@@ -391,8 +383,7 @@ namespace PistolGrip {
                 return CacheManager.getInstance().getTodaysJobsForResource("WB", id);
             }
             try {
-                JobDTO[] sjobs = ms.getScheduledJobsForWine(id);
-                return sjobs;
+                return ms.getScheduledJobsForWine(id);
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return getScheduledJobsForWine(id);
@@ -472,8 +463,7 @@ namespace PistolGrip {
                 return CacheManager.getInstance().quickSearch(code);
             }
             try {
-                TypedBaseDTO[] foundDtos = ms.quickSearch(code);
-                return foundDtos;
+                return ms.quickSearch(code);
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return quickSearch(code);
@@ -487,8 +477,7 @@ namespace PistolGrip {
                 // A null syncFrom is sent as an empty date string. Otherwise the date is formatted
                 // with DATE_PORTABLE.
                 string date = syncFrom == null ? "" : ((DateTime)syncFrom).ToString(StringUtil.DATE_PORTABLE);
-                SyncDataDTO foundDtos = ms.syncData(date, page);
-                return foundDtos;
+                return ms.syncData(date, page);
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return syncData(syncFrom, page);
@@ -501,9 +490,9 @@ namespace PistolGrip {
             // Offline, -1 means no barrel or no product. Online, 0 is returned after a cancelled
             // retry, so the two paths use different "none" values.
             if (VINx2Settings.getInstance().UseSync) {
-                BarrelDTO bxl = CacheManager.getInstance().locateBarrel(assetId);
-                if (bxl != null && bxl.product != null) {
-                    return bxl.product.id;
+                BarrelDTO barrel = CacheManager.getInstance().locateBarrel(assetId);
+                if (barrel != null && barrel.product != null) {
+                    return barrel.product.id;
                 } 
                 return -1;
             }
@@ -576,8 +565,7 @@ namespace PistolGrip {
                 return null;
             }
             try {
-                AssetAssocDTO[] aassoc = ms.getAssetIdAssocForVBG(id);
-                return aassoc;
+                return ms.getAssetIdAssocForVBG(id);
             } catch (Exception ex) {
                 if (handleWebFault(ex)) {
                     return getAssetIdAssocForVBG(id);

@@ -40,7 +40,7 @@ namespace PistolGrip.dtoAdapters
         public const string B_COLOURNAME = "b_colourName";
         public const string B_GRAIN = "b_grain";
         public const string B_LOCATIONTEXT = "b_locationText";
-        public const string B_BARRELSTATETTEXT = "b_barrelStateText";
+        public const string B_BARRELSTATETEXT = "b_barrelStateText";
         public const string B_FIXEDAREA = "b_fixedArea";
         public const string B_FIXEDBAY = "b_fixedBay";
         public const string B_FIXEDPOSITION = "b_fixedPosition";
@@ -159,7 +159,7 @@ namespace PistolGrip.dtoAdapters
                 cmd.Parameters.AddWithValue(B_COLOURNAME, dto.colour);
                 cmd.Parameters.AddWithValue(B_GRAIN, dto.grain);
                 cmd.Parameters.AddWithValue(B_LOCATIONTEXT, dto.location);
-                cmd.Parameters.AddWithValue(B_BARRELSTATETTEXT, dto.barrelState);
+                cmd.Parameters.AddWithValue(B_BARRELSTATETEXT, dto.barrelState);
                 if (dto.fixedArea != null)
                 {
                     cmd.Parameters.AddWithValue(B_FIXEDAREA, dto.fixedArea.id);
@@ -201,8 +201,7 @@ namespace PistolGrip.dtoAdapters
             List<ixlalio.BarrelDTO> barrels = new List<ixlalio.BarrelDTO>();
             while (rdr.Read())
             {
-                ixlalio.BarrelDTO barrel = getBarrelFromResult(rdr);
-                barrels.Add(barrel);
+                barrels.Add(getBarrelFromResult(rdr));
             }
             return barrels;
         }
@@ -283,7 +282,7 @@ namespace PistolGrip.dtoAdapters
             dto.colour = DTOUtil.getDBString(rdr, B_COLOURNAME);
             dto.grain = DTOUtil.getDBString(rdr, B_GRAIN);
             dto.location = DTOUtil.getDBString(rdr, B_LOCATIONTEXT);
-            dto.barrelState = DTOUtil.getDBString(rdr, B_BARRELSTATETTEXT);
+            dto.barrelState = DTOUtil.getDBString(rdr, B_BARRELSTATETEXT);
             int? areaId = DTOUtil.getDBInt(rdr, S_AREAID);
             if (areaId.HasValue)
             {

@@ -75,8 +75,7 @@ namespace PistolGrip.dtoAdapters
 		}
 		public override QueryBuilder getSelectAllQuery()
 		{
-			QueryBuilder qb = new QueryBuilder("select s.* from StorageArea s");
-			return qb;
+			return new QueryBuilder("select s.* from StorageArea s");
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace PistolGrip.dtoAdapters
         public const string SB_REF = "sb_ref";
 
         public const string WORKLIST_BARCODE_PREFIX = "TWL";
-        public const string TYPED_CODE = "WS";
+        public const string TYPE_CODE = "WS";
         #endregion Constants
 
         /// <summary>
@@ -116,13 +116,13 @@ namespace PistolGrip.dtoAdapters
                     }
                     // This changes the caller's dto: taskResources is still null after this method
                     // returns.
-                    var rResources = dto.taskResources;
+                    var resources = dto.taskResources;
                     dto.taskResources = null;	// don't want to store resources with call... might as well rebuild from table reads.
                     comm.Parameters.AddWithValue(JOB_DETAILS, DTOUtil.serializeDTOToXMLString(dto));
                     comm.ExecuteNonQuery();
 
                     // build resource records
-                    updateJobResources(uid, rResources, con, txn);
+                    updateJobResources(uid, resources, con, txn);
                 }
             }
         }
@@ -176,9 +176,9 @@ namespace PistolGrip.dtoAdapters
         /// <summary>
         /// The id and reference come from the JobInfoDTO, but the part comes from the JobDTO.
         /// </summary>
-        public static string getPausedJobUID(JobInfoDTO dto, JobDTO dto2)
+        public static string getPausedJobUID(JobInfoDTO info, JobDTO job)
         {
-            return string.Format("{0}/{1}/{2}", dto.jobId, dto2.part, dto.reference);
+            return string.Format("{0}/{1}/{2}", info.jobId, job.part, info.reference);
         }
 
         /// <summary>
