@@ -134,10 +134,9 @@ namespace PistolGrip
 
         private void tbNumber_TextChanged(object sender, System.EventArgs e)
         {
-            int nj = tbNumber.IntValue;
             // With more than one barrel, the code field is disabled and shows the [AUTO-CODE]
             // placeholder. With zero or one, it is editable and blank.
-            if (nj > 1)
+            if (tbNumber.IntValue > 1)
             {
                 bp.setCodeEnabled(false, "[AUTO-CODE]");
             }

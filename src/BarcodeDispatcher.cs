@@ -189,7 +189,7 @@ namespace PistolGrip
 			// choose a job the user needs to do.  Go under the assumption that
 			// only one task will be to-do.  There is no reason why there needs to
 			// be a restriction on the jobs that need to be done under one WO
-			int noto = 0;
+			int actionableCount = 0;
 			JobDTO jdto = null;
 			// Counts actionable jobs and remembers the last one; a single actionable job opens
 			// directly without asking the user.
@@ -197,16 +197,16 @@ namespace PistolGrip
 			{
 				if (job.actionable) 
 				{
-					noto ++;
+					actionableCount ++;
 					jdto = job;
 				}
 			}
 
-			if (noto == 1)
+			if (actionableCount == 1)
 			{
 				onJobSelected(jdto);
 			}
-			else if (noto > 1)
+			else if (actionableCount > 1)
 			{
 				JobSelectForm jsf = new JobSelectForm(dto.jobs, 
 					(dto != null) ? data : null );
@@ -319,9 +319,9 @@ namespace PistolGrip
 					// should never happen
 					return null;
 				}
-				WineForm toast = new WineForm(dto);
-				toast.ShowDialog();
-				toast.Dispose();
+				WineForm wf = new WineForm(dto);
+				wf.ShowDialog();
+				wf.Dispose();
 			}
 
 			return null;

@@ -327,8 +327,7 @@ namespace PistolGrip
 
         protected void connectDataSources()
         {
-            AttributeManager am = AttributeManager.GetInstance(mi);
-            ixlalio.BarrelAttribDTO dto = am.GetBarrelAttrib();
+            ixlalio.BarrelAttribDTO dto = AttributeManager.GetInstance(mi).GetBarrelAttrib();
             if (dto.forests != null)
             {
                 cbForest.DataSource = dto.forests;
@@ -479,7 +478,7 @@ namespace PistolGrip
             {
                 // Stored as text, for example "2008-10-14 00:00:00". An unchecked box keeps the
                 // earlier value instead of clearing it.
-                dto.lastSanitation = dtSanDate.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                dto.lastSanitation = dtSanDate.Value.ToString(StringUtil.DATE_PORTABLE);
             }
             dto.name = tbCode.Text;
             // An empty capacity box keeps the previous capacity.

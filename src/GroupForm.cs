@@ -116,8 +116,7 @@ namespace PistolGrip
 			{
 				// Free-text locations are cut to 20 characters plus "..." for the detail label,
 				// while the full text goes to the read-only text box on the locations tab.
-				string bt = StringUtil.getTrimmedText(dto.locationText, 20);
-				lbLocation.Text = bt;
+				lbLocation.Text = StringUtil.getTrimmedText(dto.locationText, 20);
 				taLocationText.Text = dto.locationText;
 				lvLocations.Visible = false;
 				taLocationText.Visible = true;
@@ -579,7 +578,7 @@ namespace PistolGrip
 
 		private void lbBatch_Click(object sender, System.EventArgs e)
 		{
-			if (lbBatch.Tag == null || lbBatch.Tag == null)
+			if (lbBatch.Tag == null)
 			{
 				return;
 			}

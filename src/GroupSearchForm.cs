@@ -153,7 +153,7 @@ namespace PistolGrip
 			this.label1.Size = new System.Drawing.Size(50, 20);
 			this.label1.Text = "Name";
 			//
-			// tbCode
+			// tbName
 			//
 			this.tbName.Location = new System.Drawing.Point(56, 3);
 			this.tbName.Name = "tbName";

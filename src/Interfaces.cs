@@ -14,7 +14,7 @@ namespace PistolGrip {
     public delegate void JobSelectEventHandler(JobDTO job);
 
     /// <summary>
-    /// A delegate that receives <see cref="BarcodeReader"/> Characters.
+    /// A delegate that receives the key presses of the StackCoords text boxes.
     /// </summary>
     /// <param name="e">The character.</param>
     public delegate void StackCoordsEvent(object sender, System.Windows.Forms.KeyPressEventArgs e);

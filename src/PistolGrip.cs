@@ -87,10 +87,10 @@ namespace PistolGrip
 			// Group
 			else if (result.type == "BG")
 			{
-				BarrelGroupDTO tsDTO = mi.locateGroup(result.id);
-				if (tsDTO != null)
+				BarrelGroupDTO group = mi.locateGroup(result.id);
+				if (group != null)
 				{
-					form = new GroupForm(mi, tsDTO);
+					form = new GroupForm(mi, group);
 				}
 			}
 
@@ -106,8 +106,7 @@ namespace PistolGrip
 			if (lvResults.SelectedIndices.Count == 1)
 			{
 				ListViewItem lvi = lvResults.Items[lvResults.SelectedIndices[0]];
-				TypedBaseDTO td = (TypedBaseDTO)lvi.Tag;
-				itemSelected(td);
+				itemSelected((TypedBaseDTO)lvi.Tag);
 			} // if
 		} // lvResults_ItemActivate()
 
@@ -130,8 +129,7 @@ namespace PistolGrip
 			if (lvResults.SelectedIndices.Count == 1)
 			{
 				ListViewItem lvi = lvResults.Items[lvResults.SelectedIndices[0]];
-				TypedBaseDTO td = (TypedBaseDTO)lvi.Tag;
-				itemSelected(td);
+				itemSelected((TypedBaseDTO)lvi.Tag);
 			} // if
 		}
 

@@ -219,8 +219,8 @@ namespace MobileServer
         public JobDTO[] getScheduledJobsForOperator(string arg0, string arg1)
         {
             User u = s.users.Find(x => x.name == arg0);
-            string day = day10(arg1);
-            return s.jobs.Where(j => u != null && (j.assignedToName == u.name || j.assignedToName == u.individualName) && day10(j.scheduledDate) == day).ToArray();
+            string day = datePart(arg1);
+            return s.jobs.Where(j => u != null && (j.assignedToName == u.name || j.assignedToName == u.individualName) && datePart(j.scheduledDate) == day).ToArray();
         }
 
         public JobDTO[] getScheduledJobsForBarrel(int arg0)
@@ -432,7 +432,7 @@ namespace MobileServer
         private JobDTO[] todays(string type, int id)
         {
             string today = DateTime.Today.ToString("yyyy-MM-dd");
-            return s.jobs.Where(j => day10(j.scheduledDate) == today && j.taskResources != null && j.taskResources.Any(t => t.type == type && t.id == id)).ToArray();
+            return s.jobs.Where(j => datePart(j.scheduledDate) == today && j.taskResources != null && j.taskResources.Any(t => t.type == type && t.id == id)).ToArray();
         }
 
         private BarrelDTO withJobs(BarrelDTO b)
@@ -502,7 +502,7 @@ namespace MobileServer
             return string.IsNullOrEmpty(part) || (value != null && value.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
-        private static string day10(string date)
+        private static string datePart(string date)
         {
             return date != null && date.Length > 10 ? date.Substring(0, 10) : date;
         }
