@@ -649,7 +649,7 @@ namespace PistolGrip {
             ListViewItem lvi = null;
             foreach( ListViewItem iLvi in lvAssets.Items ) {
                 ScannedAssetLocationDTO slDTO = (ScannedAssetLocationDTO) iLvi.Tag;
-                if( slDTO.assetId.Equals( uid ) ) {
+                if( uid.Equals( slDTO.assetId ) ) {
                     lvi = iLvi;
                     break;
                 }
@@ -677,7 +677,7 @@ namespace PistolGrip {
             // checked again before being silently ignored.
             foreach( ListViewItem iLvi in lvAssets.Items ) {
                 ScannedAssetLocationDTO slDTO = (ScannedAssetLocationDTO) iLvi.Tag;
-                if( slDTO.assetId.Equals( uid ) ) {
+                if( uid.Equals( slDTO.assetId ) ) {
                     return;
                 }
             }

@@ -154,11 +154,18 @@ namespace PistolGrip
 		}
 
 		/// <summary>
+		/// The dialog that application_Idle cancelled last; it stays Modal until its loop has ended.
+		/// </summary>
+		private Form cancelled;
+
+		/// <summary>
 		/// A call sets forceExit only after its message box has closed, so the flag is checked
 		/// whenever the UI goes idle: an open dialog is cancelled first, the last opened first
-		/// (under Mono a form under a dialog ignores Close); once none is open, the login form is
-		/// closed, which ends the program. It is not closed from a dialog's loop (such as on
-		/// EnabledChanged): that loop would take the program's quit message and the run would hang.
+		/// (under Mono a form under a dialog ignores Close); once none is open and the cancelled
+		/// dialog's loop has ended, the login form is closed, which ends the program. It is not
+		/// closed from a dialog's loop (such as on EnabledChanged, or while a cancelled dialog,
+		/// already gone from OpenForms, is still in its loop): that loop would take the program's
+		/// quit message and the run would hang.
 		/// </summary>
 		private void application_Idle(object sender, EventArgs e)
 		{
@@ -175,8 +182,9 @@ namespace PistolGrip
 				if (top.Modal)
 				{
 					top.DialogResult = DialogResult.Cancel;
+					cancelled = top;
 				}
-				else
+				else if (cancelled == null || !cancelled.Modal)
 				{
 					top.Close();
 				}

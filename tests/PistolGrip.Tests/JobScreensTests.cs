@@ -175,6 +175,19 @@ namespace PistolGrip.Tests
 		public void AssocJobChecksScannedBarrelsWithTheServer()
 		{
 			JobDTO job = todaysJob(101);
+			// A listed barrel without an asset id (B0006 has none) is passed over by the scans.
+			AssetAssocDTO[] listed = job.associations;
+			job.associations = new[] { new AssetAssocDTO { code = "B0006" } }.Concat(listed).ToArray();
+			using (AssocJobForm f = new AssocJobForm(job))
+			{
+				scan(f, "A0003");
+				scan(f, "A0003");
+				Assert.Equal(new[] { "B0006", "B0002", "B0003" }, column(field<ListView>(f, "lvAssets"), 0));
+				click(f, "btnMode_Click");
+				scan(f, "A0003");
+				Assert.Equal(new[] { "B0006", "B0002" }, column(field<ListView>(f, "lvAssets"), 0));
+			}
+			job.associations = listed;
 			using (AssocJobForm f = new AssocJobForm(job))
 			{
 				f.Show();

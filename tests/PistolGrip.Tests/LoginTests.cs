@@ -91,27 +91,50 @@ namespace PistolGrip.Tests
 		[Fact]
 		public void NetworkErrorAsksToRetryAndCancelEndsTheRun()
 		{
+			Assert.Equal(new[] { "Network error" }, cancelEndsTheRun(mf => field<Button>(mf, "btnGo").PerformClick(), null));
+			// Cancel pressed while the Find barrel screen is open; on the device the UI may go idle
+			// twice before that screen's loop takes a message, which the second call stands for.
+			Assert.Equal(new[] { "BarrelSearchForm", "Network error" }, cancelEndsTheRun(mf => invoke(mf, "open_Click", field<MenuItem>(mf, "miFindBarrel"), EventArgs.Empty),
+				(mf, d) => d.BeginInvoke((Action)delegate
+				{
+					field<TextBox>(d, "tbCode").Text = "R-2";
+					click(d, "btnSearch_Click");
+					invoke(mf, "application_Idle", null, EventArgs.Empty);
+					invoke(mf, "application_Idle", null, EventArgs.Empty);
+				})));
+		}
+
+		/// <summary>
+		/// Runs the program's loop on the login form, as Application.Run(login) does, with call
+		/// posted on the main screen while the server is out of reach, Cancel answering the network
+		/// error; asserts that the loop ends, and not after 5 s (the limit takes the closed login
+		/// form out of the context so that its quit message is not lost), and gives what was asked.
+		/// </summary>
+		private List<string> cancelEndsTheRun(Action<MainForm> call, Action<MainForm, Form> onDialog)
+		{
 			using (LoginForm login = new LoginForm())
 			using (MainForm mf = new MainForm())
 			{
 				Program.login = login;
 				login.Show();
 				mf.Show();
+				login.Visible = false;
 				field<TextBox>(mf, "tbSearch").Text = "B000";
 				mi.setServerURL("http://127.0.0.1:9/ixlalio/MobileWebService");
 				try
 				{
-					List<string> asked = StandIn.answering(() => field<Button>(mf, "btnGo").PerformClick());
-					Assert.Equal(new[] { "Network error" }, asked);
-					// The program's own loop: it ends once the login form is closed, or after 5 s.
 					bool ended = true;
+					List<string> asked;
+					ApplicationContext context = new ApplicationContext(login);
 					using (Timer limit = new Timer { Interval = 5000 })
 					{
-						limit.Tick += delegate { ended = false; login.Close(); };
+						limit.Tick += delegate { ended = false; context.MainForm = null; Application.ExitThread(); };
 						limit.Start();
-						Application.Run(login);
+						mf.BeginInvoke((Action)delegate { call(mf); });
+						asked = StandIn.answering(() => Application.Run(context), d => onDialog(mf, d));
 					}
 					Assert.True(ended);
+					return asked;
 				}
 				finally
 				{
