@@ -12,6 +12,10 @@ namespace PistolGrip
 	public class MainForm : System.Windows.Forms.Form, UpdateListener
 	{
 		MobileInterface mi;
+		/// <summary>
+		/// The dialog that application_Idle cancelled last; it stays Modal until its loop has ended.
+		/// </summary>
+		private Form cancelled;
 		private System.Windows.Forms.TextBox tbSearch;
 		private System.Windows.Forms.Button btnGo;
 		private System.Windows.Forms.Label lbHint;
@@ -152,11 +156,6 @@ namespace PistolGrip
 			Application.Idle += new EventHandler(application_Idle);
 			activate();
 		}
-
-		/// <summary>
-		/// The dialog that application_Idle cancelled last; it stays Modal until its loop has ended.
-		/// </summary>
-		private Form cancelled;
 
 		/// <summary>
 		/// A call sets forceExit only after its message box has closed, so the flag is checked
